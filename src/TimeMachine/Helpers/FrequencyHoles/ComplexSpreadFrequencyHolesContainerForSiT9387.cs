@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using LibraryCore;
+using TimeMachine.Base.Interfaces;
+
+namespace TimeMachine.Helpers.FrequencyHoles
+{
+    /// <summary>
+    /// FrequencyHoles is not initialized here, so it stays null until it is assigned.
+    /// </summary>
+    public class ComplexSpreadFrequencyHolesContainerForSiT9387 : SimpleFrequencyHolesChecker
+    {
+        public Dictionary<string, List<KeyValuePair<double, double>>> FrequencyHoles;
+
+    }
+}
