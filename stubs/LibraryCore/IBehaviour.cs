@@ -21,6 +21,18 @@ namespace LibraryCore
 		/// <summary>Frequencies a fixed-frequency family offers; empty for others.</summary>
 		List<string> FixedFrequency { get; }
 
+		/// <summary>Product family, the part number's first 7 characters (or "Oscillators").</summary>
+		string Family { get; }
+
+		/// <summary>The frequency text as a number; NaN when it is empty or not a number.</summary>
+		double Frequency { get; }
+
+		/// <summary>Selected spread option: Key = the code in the part number, Value = its text.</summary>
+		KeyValuePair<string, string> SelectedSpreadOption { get; }
+
+		/// <summary>Selected temperature range: Key = the code in the part number, Value = its text.</summary>
+		KeyValuePair<string, string> SelectedTemperatureRange { get; }
+
 		/// <summary>Fills the selections and the frequency from a part number.</summary>
 		void Parse(string partnumber);
 

@@ -22,9 +22,9 @@ namespace TimeMachine.Helpers
 
 		static Dictionary<USBEngine.M_SiT_ProgrammerChannels, string> LastPartnumber = new Dictionary<USBEngine.M_SiT_ProgrammerChannels, string>
 		{
-			 {USBEngine.M_SiT_ProgrammerChannels.chSIB, string.Empty},
-			 {USBEngine.M_SiT_ProgrammerChannels.chSo, string.Empty},
-			 {USBEngine.M_SiT_ProgrammerChannels.chMcu, string.Empty}
+			 {USBEngine.M_SiT_ProgrammerChannels.CHANNEL_1, string.Empty},
+			 {USBEngine.M_SiT_ProgrammerChannels.CHANNEL_2, string.Empty},
+			 {USBEngine.M_SiT_ProgrammerChannels.CHANNEL_3, string.Empty}
 		};
 
 		public static AutoDetectMode Mode = AutoDetectMode.Stopped;
@@ -154,9 +154,9 @@ namespace TimeMachine.Helpers
 		}
 		public static void RefreshAutoDetect()
 		{
-			LastPartnumber[USBEngine.M_SiT_ProgrammerChannels.chSIB] = string.Empty;
-			LastPartnumber[USBEngine.M_SiT_ProgrammerChannels.chSo] = string.Empty;
-			LastPartnumber[USBEngine.M_SiT_ProgrammerChannels.chMcu] = string.Empty;
+			LastPartnumber[USBEngine.M_SiT_ProgrammerChannels.CHANNEL_1] = string.Empty;
+			LastPartnumber[USBEngine.M_SiT_ProgrammerChannels.CHANNEL_2] = string.Empty;
+			LastPartnumber[USBEngine.M_SiT_ProgrammerChannels.CHANNEL_3] = string.Empty;
 
 			autoDetectParams = new M_ProgCom_AutoDetect_Params { AutodetectState = M_autodetect_state_t.am_ADS_Restart };
 		}
@@ -193,16 +193,16 @@ namespace TimeMachine.Helpers
 		{
 			try
 			{
-				WorkWithChannel(autoDetectInfo.AutodetectStatus.ChannelStatus[0], M_SiT_ProgrammerChannels.chSIB,
-					autoDetectInfo.AutodetectStatus.SocketInsertionStatus == M_socket_insertion_staus_t.am_Socket_Inserted ? autoDetectInfo.AutodetectStatus.SocketBoardType : M_socket_board_type_t.am_None);
+				WorkWithChannel(autoDetectInfo.AutodetectStatus.ChannelStatus[0], M_SiT_ProgrammerChannels.CHANNEL_1,
+					autoDetectInfo.AutodetectStatus.SocketInsertionStatus == M_socket_insertion_staus_t.am_Socket_Inserted ? autoDetectInfo.AutodetectStatus.SocketBoardType : M_socket_board_type_t.M_SOCKET_INVALID);
 			}
 			catch 
 			{
 			}
 			try
 			{
-				WorkWithChannel(autoDetectInfo.AutodetectStatus.ChannelStatus[1], M_SiT_ProgrammerChannels.chSo,
-					autoDetectInfo.AutodetectStatus.SocketInsertionStatus == M_socket_insertion_staus_t.am_Socket_Inserted ? autoDetectInfo.AutodetectStatus.SocketBoardType : M_socket_board_type_t.am_None);
+				WorkWithChannel(autoDetectInfo.AutodetectStatus.ChannelStatus[1], M_SiT_ProgrammerChannels.CHANNEL_2,
+					autoDetectInfo.AutodetectStatus.SocketInsertionStatus == M_socket_insertion_staus_t.am_Socket_Inserted ? autoDetectInfo.AutodetectStatus.SocketBoardType : M_socket_board_type_t.M_SOCKET_INVALID);
 			}
 			catch
 			{
@@ -211,8 +211,8 @@ namespace TimeMachine.Helpers
 			{
 				if (!string.IsNullOrEmpty(RegistryHelper.LastDeviceTypeAttached) && RegistryHelper.LastDeviceTypeAttached == "2")
 				{
-					WorkWithChannel(autoDetectInfo.AutodetectStatus.ChannelStatus[2], M_SiT_ProgrammerChannels.chMcu,
-							autoDetectInfo.AutodetectStatus.SocketInsertionStatus == M_socket_insertion_staus_t.am_Socket_Inserted ? autoDetectInfo.AutodetectStatus.SocketBoardType : M_socket_board_type_t.am_None);
+					WorkWithChannel(autoDetectInfo.AutodetectStatus.ChannelStatus[2], M_SiT_ProgrammerChannels.CHANNEL_3,
+							autoDetectInfo.AutodetectStatus.SocketInsertionStatus == M_socket_insertion_staus_t.am_Socket_Inserted ? autoDetectInfo.AutodetectStatus.SocketBoardType : M_socket_board_type_t.M_SOCKET_INVALID);
 				}
 			}
 			catch
@@ -287,7 +287,7 @@ namespace TimeMachine.Helpers
 					break;
 				case M_part_insertion_status_t.am_No_Part_Inserted:
 
-					App.OutputMessageIntoView(string.Concat("Not recognized on ", ChannelCollectionViewModel.ChannelToString(channel)), MessageType.Error);
+					App.OutputMessageIntoView(string.Concat("Not recognized on ", ChannelCollectionViewModel.ChannelToString(channel).ShortName), MessageType.Error);
 					LastPartnumber[channel] = string.Empty;
 					break;
 				case M_part_insertion_status_t.am_Part_Is_Not_Inserted_Correctly:
@@ -305,7 +305,7 @@ namespace TimeMachine.Helpers
 				case M_part_insertion_status_t.am_Short_Circit_Detected:
 					if (string.IsNullOrEmpty(LastPartnumber[channel]))
 					{
-						App.OutputMessageIntoView(string.Concat(Resources.ShortCircuitText, " on ", ChannelCollectionViewModel.ChannelToString(channel)), MessageType.Error);
+						App.OutputMessageIntoView(string.Concat(Resources.ShortCircuitText, " on ", ChannelCollectionViewModel.ChannelToString(channel).ShortName), MessageType.Error);
 						LastPartnumber[channel] = Resources.ShortCircuitText;
 					}
 					ShortCircuitOnChannel(channel);
@@ -349,7 +349,7 @@ namespace TimeMachine.Helpers
 				}
 				catch
 				{
-					AddChannel(channel, null, M_socket_board_type_t.am_None);
+					AddChannel(channel, null, M_socket_board_type_t.M_SOCKET_INVALID);
 					try
 					{
 						CommonHelper.GetViewByChannel(channel).ChannelBox.BorderBrush = new SolidColorBrush(Colors.Red);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Net;
 
 using System.IO;
-using LibraryCore.Presentation;
 using TimeMachineHelper;
 
 namespace TimeMachine.Helpers

@@ -92,14 +92,14 @@ namespace TimeMachine.Log
             string message = StartDateTime.ToString("hh:mm:ss") + "\t" + LogType + "\t" + Partnumber + "\t";
             string errorMessage = string.Empty;
 
-            // A pass gives one Message line that includes the code. Anything else gives the header
+            // A pass gives one Normal line that includes the code. Anything else gives the header
             // line as an Error, then a second Error line with the text and code.
             if (ErrorMessage.Equals("Pass"))
                 message += ErrorMessage + "(0x" + VerifyResult.ToString("X2") + ")";
             else
                 errorMessage = ErrorMessage + "(0x" + VerifyResult.ToString("X2") + ")";
                 
-            App.OutputMessageIntoView(message, ErrorMessage.Equals("Pass") ? MessageType.Message : MessageType.Error);
+            App.OutputMessageIntoView(message, ErrorMessage.Equals("Pass") ? MessageType.Normal : MessageType.Error);
 
             if (!string.IsNullOrEmpty(errorMessage))
                 App.OutputMessageIntoView(errorMessage, MessageType.Error);

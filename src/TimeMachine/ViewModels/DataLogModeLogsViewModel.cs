@@ -640,7 +640,7 @@ namespace TimeMachine.ViewModels
 
         private void CancelClick(object o)
         {
-            Show(null, null);
+            Show(null);
         }
 
         private void CopyPartNumberClick(object o)

@@ -18,10 +18,8 @@ using TimeMachine.Views.About;
 using TimeMachineCore;
 using TimeMachineHelper;
 using USBEngine;
-using PacketFormatDefinitions;
 using System.Windows.Interop;
 using SiT_ProgrammerHandler.InitDevice;
-using SiT_ProgrammerHandler.Info;
 using System.Collections.ObjectModel;
 using MessageBox = System.Windows.MessageBox;
 
@@ -1197,7 +1195,7 @@ namespace TimeMachine.ViewModels
                 {
                     // In classic mode, status is forced to NA only when no programmer is present.
                     // Otherwise it is left unchanged.
-                    StatusStrip.TMStatus = TMStatuses.NA;
+                    StatusStrip.TMStatus = TMStatusType.NA;
                 }
             }
 
@@ -1212,18 +1210,18 @@ namespace TimeMachine.ViewModels
                 // survives going back to classic mode and returning.
                 if (DataLogModeContent == null)
                 {
-                    DataLogModeContent = new DataLogView(null);
+                    DataLogModeContent = new DataLogModeLogsView(null);
                 }
 
                 if (!SiT_ProgrammerInterface.IsPresent())
                 {
-                    StatusStrip.TMStatus = TMStatuses.NA;
+                    StatusStrip.TMStatus = TMStatusType.NA;
                     return;
                 }
 
                 // Ready is set only in data-log mode with a programmer present. The early return
                 // above skips it when none is attached.
-                StatusStrip.TMStatus = TMStatuses.Ready;
+                StatusStrip.TMStatus = TMStatusType.Ready;
             }
         }
 

@@ -780,7 +780,7 @@ namespace TimeMachine.ViewModels
 
             if (Show != null)
             {
-                Show(null, new EventArgs()); // show movementwindow
+                Show(null); // show movementwindow
             }
 
             // Send result to UI Thread!
@@ -814,7 +814,7 @@ namespace TimeMachine.ViewModels
             // Show ParentPage
             if (Show != null)
             {
-                Show(null, new EventArgs());
+                Show(null);
             }
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Controls;
-using TimeMachine.Base.Helpers.LogStringConverters;
 using TimeMachine.Log;
 using TimeMachine.ViewModels;
 

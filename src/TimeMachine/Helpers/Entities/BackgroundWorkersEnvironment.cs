@@ -130,13 +130,16 @@ namespace TimeMachine.Helpers.Entities
 								CommonHelper.ConvertErrorCode(log.Result, true);
 							}
 
-							// A Program-only start releases the channel here. Any other start type
-							// chains a verify worker, so the channel stays busy and the other
-							// channels stay disabled until that verify finishes.
-							if (startType == StartUpType.Program)
+							// A Program-only start releases the channel (and the auto-detection the
+							// channel paused) here. Any other start type chains a verify worker, so
+							// the channel stays busy and the other channels stay disabled until that
+							// verify finishes.
+							if (startType == StartUpType.Single)
 							{
 								model.ChannelIsBusy = false;
 								ChangeChannelsState(true, model);
+								if (autoDetectState)
+									AutoDetectWorker.SetAutoDetectState(AutoDetectState.Resume);
 							}
 							else
 							{
@@ -146,7 +149,7 @@ namespace TimeMachine.Helpers.Entities
 						}
 						else
 						{
-							if (startType == StartUpType.Program)
+							if (startType == StartUpType.Single)
 								model.ChannelIsBusy = true;
 
 							var result = (byte)((log as VerifyLogEntity).VerifyResult = resultUnderlyingData[0]);
@@ -182,13 +185,15 @@ namespace TimeMachine.Helpers.Entities
 		}
 
 		/// <summary>
-		/// Shared by the cancelled, null and empty-result cases.
+		/// Shared by the cancelled, null and empty-result cases. Resume does nothing outside
+		/// auto-detect mode.
 		/// </summary>
 		private static void OnFailDuringBackgroundProcess(ChannelViewModel model)
 		{
 			ChangeChannelsState(true, model);
 			model.ChannelIsBusy = false;
 			App.SetProgrammerStatus(TMStatusType.FailedConnected);
+			AutoDetectWorker.SetAutoDetectState(AutoDetectState.Resume);
 		}
 
 		private static void ChangeChannelsState(bool state, ChannelViewModel currentChannelMode)
@@ -202,7 +207,7 @@ namespace TimeMachine.Helpers.Entities
 		/// a Sequence start, verify follows whenever program output is not null, whatever the
 		/// program result, and both entries end up in the same container.
 		/// </summary>
-		public static TimeMachine.Base.LogContainer ExecuteOperation(WorkerType type, StartUpType startType, M_WelmeFenChannels channel, LibraryCore.IBehaviour content, TimeMachine.Base.LogContainer logContainer)
+		public static TimeMachine.Base.LogContainer ExecuteOperation(WorkerType type, StartUpType startType, M_SiT_ProgrammerChannels channel, LibraryCore.IBehaviour content, TimeMachine.Base.LogContainer logContainer)
 		{
 			if (logContainer == null)
 				logContainer = new TimeMachine.Base.LogContainer() { ProgramLogEntity = null, VerifyLogEntity = null };
@@ -279,7 +284,7 @@ namespace TimeMachine.Helpers.Entities
 		/// <summary>
 		/// Times only the device call. Any other type yields null output and zero elapsed time.
 		/// </summary>
-		private static TimeSpan ExecuteOperation(WorkerType type, M_WelmeFenChannels channel, LibraryCore.IBehaviour content, out byte[] programmerOutput)
+		private static TimeSpan ExecuteOperation(WorkerType type, M_SiT_ProgrammerChannels channel, LibraryCore.IBehaviour content, out byte[] programmerOutput)
 		{
 			System.Diagnostics.Stopwatch operationStopWatch = new System.Diagnostics.Stopwatch();
 

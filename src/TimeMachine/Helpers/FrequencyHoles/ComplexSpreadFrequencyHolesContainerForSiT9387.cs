@@ -11,5 +11,13 @@ namespace TimeMachine.Helpers.FrequencyHoles
     {
         public Dictionary<string, List<KeyValuePair<double, double>>> FrequencyHoles;
 
+        /// <summary>
+        /// Picks the list of the selected spread option.
+        /// </summary>
+        public override List<KeyValuePair<double, double>> GetFrequencyHolesList(IBehaviour content)
+        {
+            return FrequencyHoles[content.SelectedSpreadOption.Key];
+        }
+
     }
 }

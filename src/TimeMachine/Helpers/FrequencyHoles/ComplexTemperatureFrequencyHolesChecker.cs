@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LibraryCore;
-using TimeMachine.Entities.FrequencyHoles;
 using USBEngine.Enums;
 
 namespace TimeMachine.Helpers.FrequencyHoles
@@ -12,5 +11,13 @@ namespace TimeMachine.Helpers.FrequencyHoles
         /// notification.
         /// </summary>
         public Dictionary<string, List<KeyValuePair<double, double>>> FrequencyHoles;
+
+        /// <summary>
+        /// Picks the list of the selected temperature range.
+        /// </summary>
+        public override List<KeyValuePair<double, double>> GetFrequencyHolesList(IBehaviour content)
+        {
+            return FrequencyHoles[content.SelectedTemperatureRange.Key];
+        }
     }
 }

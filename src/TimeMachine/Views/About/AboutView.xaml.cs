@@ -1,0 +1,32 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace TimeMachine.Views.About
+{
+    public partial class AboutView : UserControl
+    {
+        /// <summary>
+        /// A non-empty value closes the window that holds this view.
+        /// </summary>
+        public static readonly DependencyProperty OKProperty = DependencyProperty.Register("OK", typeof(string), typeof(AboutView), new PropertyMetadata(null, OKChanged));
+
+        public string OK
+        {
+            get { return (string)GetValue(OKProperty); }
+            set { SetValue(OKProperty, value); }
+        }
+
+        public AboutView()
+        {
+            InitializeComponent();
+        }
+
+        private static void OKChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            if (!string.IsNullOrEmpty(e.NewValue as string))
+            {
+                Window.GetWindow(d).Close();
+            }
+        }
+    }
+}

@@ -1,0 +1,188 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using TimeMachine.Helpers;
+using TimeMachine.Log;
+using TimeMachine.ViewModels;
+using TimeMachineHelper;
+using Xunit;
+
+namespace TimeMachine.Tests
+{
+    public class LogsViewerTests : IDisposable
+    {
+        private static readonly DateTime Day1 = new DateTime(2021, 3, 4, 10, 20, 30);
+        private static readonly DateTime Day2 = new DateTime(2021, 3, 6, 11, 0, 0);
+
+        private readonly string _folder;
+        private readonly string _logFile;
+        private readonly string _searchableLogFile;
+
+        public LogsViewerTests()
+        {
+            _folder = Path.Combine(Path.GetTempPath(), "LogsViewerTests_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(_folder);
+            _logFile = Constants.LogFileFullPath;
+            _searchableLogFile = Constants.SearchableLogFileFullPath;
+            Constants.LogFileFullPath = _folder + "Log.csv";
+            Constants.SearchableLogFileFullPath = _folder + "SearchableLog.csv";
+        }
+
+        public void Dispose()
+        {
+            Constants.LogFileFullPath = _logFile;
+            Constants.SearchableLogFileFullPath = _searchableLogFile;
+            Directory.Delete(_folder, true);
+        }
+
+        // An older passing program run and a newer failing verify run, written by the program's own logger.
+        private static void WriteTwoLogs()
+        {
+            new ProgramLogEntity { StartDateTime = Day1, FinishDateTime = Day1.AddSeconds(5), Partnumber = "SiT8008AI-11-33E-25.000000", TrackingID = "Lot123", ProgramResult = 0x00 }.Log();
+            new VerifyLogEntity { StartDateTime = Day2, FinishDateTime = Day2.AddSeconds(5), Partnumber = "SiT1602BI-12-18E-10.000000", TrackingID = "Lot456", VerifyResult = 0x01 }.Log();
+        }
+
+        private static void WriteSearchableLog()
+        {
+            File.WriteAllLines(Constants.SearchableLogFileFullPath, new[]
+            {
+                string.Join(",", Day1, "Anna", "L1", "V1", "10", "PROGRAM", "Channel_1", "S1", "SiT8008AI-11-33E-25.000000", "FP1", "a.xlsx"),
+                string.Join(",", Day2, "Boris", "L2", "V2", "20", "VERIFY", "Channel_2", "S2", "SiT1602BI-12-18E-10.000000", "FP2", "b.xlsx")
+            });
+        }
+
+        [Fact]
+        public void ViewLogs_ReadsLogCsvNewestFirst()
+        {
+            WriteTwoLogs();
+
+            ViewLogsViewModel viewModel = new ViewLogsViewModel();
+
+            Assert.Equal(LogType.Verify, viewModel.LogsAccordingToSelectedType[0].LogType);
+            BaseLog program = viewModel.LogsAccordingToSelectedType[1];
+            Assert.Equal(LogType.Program, program.LogType);
+            Assert.Equal(Day1, program.StartDateTime);
+            Assert.Equal(Day1.AddSeconds(5), program.FinishDateTime);
+            Assert.Equal("SiT8008AI-11-33E-25.000000", program.Partnumber);
+            Assert.Equal("Lot123", program.TrackingID);
+            Assert.Equal((byte)0x01, viewModel.AllLogs[0].Result);
+        }
+
+        [Fact]
+        public void ViewLogs_FiltersByTypeTrackingIDPartNumberAndResult()
+        {
+            WriteTwoLogs();
+            ViewLogsViewModel viewModel = new ViewLogsViewModel();
+
+            viewModel.SelectedLogType = LogType.Program;
+            Assert.Equal("Lot123", viewModel.LogsAccordingToSelectedType.Single().TrackingID);
+            viewModel.SelectedLogType = LogType.All;
+
+            // A substring of the tracking ID is enough.
+            viewModel.SelectedTrackingID = "456";
+            Assert.Equal(LogType.Verify, viewModel.LogsAccordingToSelectedType.Single().LogType);
+            viewModel.SelectedTrackingID = "All";
+
+            viewModel.PartNumber = "SiT8008";
+            Assert.Equal(LogType.Program, viewModel.LogsAccordingToSelectedType.Single().LogType);
+            viewModel.PartNumber = "";
+
+            viewModel.SelectedOperationResult = "Pass";
+            Assert.Equal(LogType.Program, viewModel.LogsAccordingToSelectedType.Single().LogType);
+            viewModel.SelectedOperationResult = "All";
+
+            Assert.Equal(2, viewModel.LogsAccordingToSelectedType.Count);
+        }
+
+        [Fact]
+        public void ViewLogs_FiltersByDatesInclusiveAndEmptiesWhenToIsBeforeFrom()
+        {
+            WriteTwoLogs();
+            ViewLogsViewModel viewModel = new ViewLogsViewModel();
+
+            viewModel.SelectedDateTimeFrom = Day1.ToShortDateString();
+            Assert.Equal(2, viewModel.LogsAccordingToSelectedType.Count);
+            viewModel.SelectedDateTimeTo = Day1.ToShortDateString();
+            Assert.Equal(LogType.Program, viewModel.LogsAccordingToSelectedType.Single().LogType);
+
+            viewModel.SelectedDateTimeFrom = Day2.ToShortDateString();
+            Assert.Empty(viewModel.LogsAccordingToSelectedType);
+        }
+
+        [Fact]
+        public void ViewLogs_SkipsLinesOfOtherTypes()
+        {
+            WriteTwoLogs();
+            string[] lines = File.ReadAllLines(Constants.LogFileFullPath);
+            File.WriteAllLines(Constants.LogFileFullPath, new[] { lines[0], "Type,Start,Partnumber", lines[1] });
+
+            Assert.Equal(2, new ViewLogsViewModel().AllLogs.Count);
+        }
+
+        [Fact]
+        public void ViewLogs_UnreadableLineEndsReadingAndKeepsTheLinesBefore()
+        {
+            // ReadAllLogs catches every error around the whole loop, so the line that fails and
+            // every line after it are left out.
+            WriteTwoLogs();
+            string[] lines = File.ReadAllLines(Constants.LogFileFullPath);
+            File.WriteAllLines(Constants.LogFileFullPath, new[] { lines[0], "Program,not a date,PN,ID,Pass,00,,x", lines[1] });
+
+            Assert.Equal(LogType.Program, new ViewLogsViewModel().AllLogs.Single().LogType);
+        }
+
+        [Fact]
+        public void DataLog_ReadsSearchableLogNewestFirst()
+        {
+            WriteSearchableLog();
+
+            DataLogModeLogsViewModel viewModel = new DataLogModeLogsViewModel();
+
+            DataLogEntity newest = viewModel.LogsAccordingToSelectedType.First();
+            Assert.Equal(Day2, newest.StartDateTime);
+            Assert.Equal(new[] { "Boris", "L2", "V2", "20", "VERIFY", "Channel_2", "S2", "SiT1602BI-12-18E-10.000000", "FP2", "b.xlsx" },
+                new[] { newest.OperatorName, newest.LotID, newest.VAONumber, newest.ActualQuantity, newest.OperationType, newest.Channel, newest.SampleRequestNumber, newest.Partnumber, newest.CustomerFPPartnumber, newest.PathToExcelFile });
+            Assert.Equal(Day1, viewModel.LogsAccordingToSelectedType.Last().StartDateTime);
+        }
+
+        [Fact]
+        public void DataLog_FiltersNarrowEachOther()
+        {
+            WriteSearchableLog();
+            DataLogModeLogsViewModel viewModel = new DataLogModeLogsViewModel();
+
+            viewModel.SelectedChannel = "Channel_1";
+            Assert.Equal("Anna", viewModel.LogsAccordingToSelectedType.Single().OperatorName);
+            viewModel.SelectedOperatorName = "Boris";
+            Assert.Empty(viewModel.LogsAccordingToSelectedType);
+            viewModel.SelectedChannel = "All";
+            Assert.Equal("Boris", viewModel.LogsAccordingToSelectedType.Single().OperatorName);
+            viewModel.SelectedOperatorName = "All";
+
+            viewModel.SelectedDateTimeFrom = Day2.ToShortDateString();
+            viewModel.SelectedDateTimeTo = Day2.ToShortDateString();
+            Assert.Equal("Boris", viewModel.LogsAccordingToSelectedType.Single().OperatorName);
+        }
+
+        [Fact]
+        public void Container_ShowFromEitherLogViewModelClosesTheViewer()
+        {
+            ViewLogsContainerViewModel viewer = new ViewLogsContainerViewModel();
+            viewer.ViewLogsViewModel.CancelCommand.Execute(null);
+            Assert.False(string.IsNullOrEmpty(viewer.Cancel));
+
+            viewer = new ViewLogsContainerViewModel();
+            viewer.DataLogModeLogsViewModel.CancelCommand.Execute(null);
+            Assert.False(string.IsNullOrEmpty(viewer.Cancel));
+        }
+
+        [Fact]
+        public void Crc32_OfCheckString()
+        {
+            byte[] hash = new Crc32().ComputeHash(Encoding.ASCII.GetBytes("123456789"));
+
+            Assert.Equal("cbf43926", string.Concat(hash.Select(b => b.ToString("x2"))));
+        }
+    }
+}
