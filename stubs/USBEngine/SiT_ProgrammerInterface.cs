@@ -10,7 +10,7 @@
 //   serial=TM2-000123      serial number
 //   boot=1                 optional: the programmer waits in boot (DFU) mode for its firmware
 //   board=M_SOCKET_MASTER  socket board (an M_socket_board_type_t name); absent: no socket board
-//   socket1=am_Part_Inserted SiT8008AI-12-18E-25.000000E
+//   socket1=am_Part_Inserted SiT8008AI-12-18E-25.000000
 //                          socket 1..3: insertion state (an M_part_insertion_status_t name) and the
 //                          part number; an absent socket line reads as am_Part_Removed
 //   result=00              result code (hex byte) program and verify return as the first reply byte

@@ -69,11 +69,11 @@ namespace TimeMachine.Tests
             {
                 RegistryHelper.SetValue(Constants.PartNumberHistory, string.Empty);
                 PartNumberHistoryViewModel history = new PartNumberHistoryViewModel();
-                history.Add("SiT8008AI-12-18E-25.000000E");
-                history.Add("SiT1602BI-12-33E-50.000000E");
-                history.Add("SiT8008AI-12-18E-25.000000E");
+                history.Add("SiT8008AI-12-18E-25.000000");
+                history.Add("SiT1602BI-12-33E-50.000000");
+                history.Add("SiT8008AI-12-18E-25.000000");
 
-                string[] expected = { "SiT8008AI-12-18E-25.000000E", "SiT1602BI-12-33E-50.000000E" };
+                string[] expected = { "SiT8008AI-12-18E-25.000000", "SiT1602BI-12-33E-50.000000" };
                 Assert.Equal(expected, history.TagPartNumbers.ToArray());
                 Assert.Equal(expected, new PartNumberHistoryViewModel().TagPartNumbers.ToArray());
             }

@@ -34,7 +34,7 @@ namespace TimeMachine.Tests
         [Fact]
         public void ProgramAndVerify_ReturnTheProgrammersReply_ResultCodeFirst()
         {
-            WithProgrammer("info=2 1.05 3\nserial=TM2-000123\nsocket1=am_Part_Inserted SiT8008AI-12-18E-25.000000E\nresult=1D\n", () =>
+            WithProgrammer("info=2 1.05 3\nserial=TM2-000123\nsocket1=am_Part_Inserted SiT8008AI-12-18E-25.000000\nresult=1D\n", () =>
             {
                 byte[] programmed = DeviceHelper.Program(M_SiT_ProgrammerChannels.CHANNEL_1, "0A1B2C");
                 Assert.Equal(0x1D, programmed[0]);

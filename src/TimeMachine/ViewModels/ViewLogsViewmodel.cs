@@ -120,7 +120,7 @@ namespace TimeMachine.ViewModels
             {
                 _selectedtrackingID = value;
                 Filter();
-                NotifyPropertyChanged("SelectedtrackingID");
+                NotifyPropertyChanged("SelectedTrackingID");
             }
         }
 
