@@ -9,31 +9,10 @@ using Xunit;
 
 namespace TimeMachine.Tests
 {
-    public class LogTests : IDisposable
+    public class LogTests : TempLogFolder
     {
         private static readonly DateTime Start = new DateTime(2022, 5, 23, 14, 1, 2);
         private static readonly DateTime Finish = new DateTime(2022, 5, 23, 14, 1, 9);
-
-        private readonly string _folder;
-        private readonly string _logFile;
-        private readonly string _binaryLogs;
-
-        public LogTests()
-        {
-            _folder = Path.Combine(Path.GetTempPath(), "LogTests_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(_folder);
-            _logFile = Constants.LogFileFullPath;
-            _binaryLogs = Constants.BinaryLogsPath;
-            Constants.LogFileFullPath = _folder + "Log.csv";
-            Constants.BinaryLogsPath = _folder + "BinaryLogs" + Path.DirectorySeparatorChar;
-        }
-
-        public void Dispose()
-        {
-            Constants.LogFileFullPath = _logFile;
-            Constants.BinaryLogsPath = _binaryLogs;
-            Directory.Delete(_folder, true);
-        }
 
         // The fields ViewLogsViewModel.ReadAllLogs reads: [0] type, [1] start, [2] part number,
         // [3] tracking ID, [5] result hex, [6] binary path, [7] finish.

@@ -10,31 +10,10 @@ using Xunit;
 
 namespace TimeMachine.Tests
 {
-    public class LogsViewerTests : IDisposable
+    public class LogsViewerTests : TempLogFolder
     {
         private static readonly DateTime Day1 = new DateTime(2021, 3, 4, 10, 20, 30);
         private static readonly DateTime Day2 = new DateTime(2021, 3, 6, 11, 0, 0);
-
-        private readonly string _folder;
-        private readonly string _logFile;
-        private readonly string _searchableLogFile;
-
-        public LogsViewerTests()
-        {
-            _folder = Path.Combine(Path.GetTempPath(), "LogsViewerTests_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(_folder);
-            _logFile = Constants.LogFileFullPath;
-            _searchableLogFile = Constants.SearchableLogFileFullPath;
-            Constants.LogFileFullPath = _folder + "Log.csv";
-            Constants.SearchableLogFileFullPath = _folder + "SearchableLog.csv";
-        }
-
-        public void Dispose()
-        {
-            Constants.LogFileFullPath = _logFile;
-            Constants.SearchableLogFileFullPath = _searchableLogFile;
-            Directory.Delete(_folder, true);
-        }
 
         // An older passing program run and a newer failing verify run, written by the program's own logger.
         private static void WriteTwoLogs()
