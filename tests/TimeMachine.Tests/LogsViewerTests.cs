@@ -103,12 +103,16 @@ namespace TimeMachine.Tests
         public void ViewLogs_UnreadableLineEndsReadingAndKeepsTheLinesBefore()
         {
             // ReadAllLogs catches every error around the whole loop, so the line that fails and
-            // every line after it are left out.
+            // every line after it are left out; Log.csv is closed all the same, so the next run is
+            // logged.
             WriteTwoLogs();
             string[] lines = File.ReadAllLines(Constants.LogFileFullPath);
             File.WriteAllLines(Constants.LogFileFullPath, new[] { lines[0], "Program,not a date,PN,ID,Pass,00,,x", lines[1] });
 
             Assert.Equal(LogType.Program, new ViewLogsViewModel().AllLogs.Single().LogType);
+
+            new VerifyLogEntity { StartDateTime = Day2, FinishDateTime = Day2, Partnumber = "SiT9120AI-L1-33E-100.000000", TrackingID = "Next", VerifyResult = 0x00 }.Log();
+            Assert.Contains(File.ReadAllLines(Constants.LogFileFullPath), line => line.Contains("SiT9120AI-L1-33E-100.000000,Next,"));
         }
 
         [Fact]

@@ -608,7 +608,7 @@ namespace TimeMachine.ViewModels
                 if (File.Exists(Constants.LogFileFullPath))
                 {
                     //read log file firstly
-                    StreamReader reader = new StreamReader(Constants.LogFileFullPath);
+                    using (StreamReader reader = new StreamReader(Constants.LogFileFullPath))
                     while (!reader.EndOfStream)
                     {
                         string logStr = reader.ReadLine();
@@ -649,8 +649,6 @@ namespace TimeMachine.ViewModels
                         }
 
                     }
-
-                    reader.Close();
                 }
             }
             catch (IOException)
