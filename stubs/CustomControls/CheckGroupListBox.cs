@@ -15,5 +15,19 @@ namespace CustomControls
 			get { return (string)GetValue(HeaderProperty); }
 			set { SetValue(HeaderProperty, value); }
 		}
+
+		/// <summary>
+		/// Shows the Header above the items.
+		/// </summary>
+		public CheckGroupListBox()
+		{
+			FrameworkElementFactory panel = new FrameworkElementFactory(typeof(StackPanel));
+			FrameworkElementFactory header = new FrameworkElementFactory(typeof(TextBlock));
+			header.SetValue(TextBlock.TextProperty, new TemplateBindingExtension(HeaderProperty));
+			header.SetValue(TextBlock.FontWeightProperty, FontWeights.Bold);
+			panel.AppendChild(header);
+			panel.AppendChild(new FrameworkElementFactory(typeof(ItemsPresenter)));
+			Template = new ControlTemplate(typeof(CheckGroupListBox)) { VisualTree = panel };
+		}
 	}
 }

@@ -175,12 +175,12 @@ namespace LibraryCore
 			return "Verify;" + Parameters();
 		}
 
-		/// <summary>The selections always come from the lists, so only the frequency can be wrong.</summary>
+		/// <summary>Fails while ContentErrors holds any error; LastError tells the first.</summary>
 		public bool ValidateContent()
 		{
-			bool valid = !double.IsNaN(Frequency);
-			LastError = valid ? string.Empty : ContentErrors.Last().Message;
-			return valid;
+			List<Exception> errors = ContentErrors;
+			LastError = errors.Count == 0 ? string.Empty : errors[0].Message;
+			return errors.Count == 0;
 		}
 
 		public void Refresh()

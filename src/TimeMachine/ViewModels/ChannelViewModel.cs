@@ -155,7 +155,8 @@ namespace TimeMachine.ViewModels
 
         /// <summary>
         /// Opens the channel settings as a dialog. When SettingsModel accepted OK, the channel
-        /// takes the part number the content generates.
+        /// takes the part number the content generates; otherwise the content goes back to the
+        /// channel's part number, so that what is sent is what is shown.
         /// </summary>
         private void SettingsClick(object obj)
         {
@@ -170,6 +171,16 @@ namespace TimeMachine.ViewModels
             {
                 PartNumber = Settings.Content.Generate();
                 ProgData.SetLastPartnumber(this);
+            }
+            else if (!string.IsNullOrEmpty(PartNumber))
+            {
+                try
+                {
+                    Settings.GenerateContent(PartNumber, InvokeType.CreateContent, false);
+                }
+                catch (Exception)
+                {
+                }
             }
         }
         #endregion
