@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Windows;
+using System.Windows.Threading;
 using CustomControls;
 using TimeMachine.Helpers;
 using TimeMachine.Helpers.Entities;
@@ -32,13 +34,29 @@ namespace TimeMachine
 
         private void Application_Startup(object sender, StartupEventArgs e)
         {
+            CommonApplicationData.CreateFolders(Constants.PathToBinaryFolder, true);
+            CommonApplicationData.CreateFolders(Constants.PathToDataLogsFolder, true);
             MainViewModel = new MainViewModel();
             MainView mainView = new MainView();
             CustWindow window = new CustWindow(new Header() { Title = "Time Machine " + Constants.CurrentAppVersionShort, HeaderImageSrc = Constants.Logo }, new Footer(), mainView) { DataContext = MainViewModel, SizeToContent = SizeToContent.WidthAndHeight, WindowStartupLocation = WindowStartupLocation.CenterScreen };
             MainWindow = window;
             window.Show();
             MainViewModel.CheckTMRequisites();
-            MainViewModel.Init();
+            // Closing the requisites dialog shuts the program down.
+            if (!Dispatcher.HasShutdownStarted)
+            {
+                MainViewModel.Init();
+            }
+        }
+
+        /// <summary>
+        /// Records an exception the UI thread did not handle in UnhandledExceptionsLog.txt and keeps
+        /// the program open.
+        /// </summary>
+        private void Application_DispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
+        {
+            File.AppendAllText(Constants.UnhandledLogFilePath, DateTime.Now + " " + e.Exception + Environment.NewLine);
+            e.Handled = true;
         }
 
         /// <summary>
@@ -75,12 +93,13 @@ namespace TimeMachine
     }
 
     /// <summary>
-    /// The program's modes. Classic mode is on at start; auto-detect is off.
+    /// The program's modes. Classic mode is on at start; auto-detect is off. Classic and data-log
+    /// mode are one exclusive pair: setting one sets the other to its opposite.
     /// </summary>
     public class Modes
     {
         public bool AutoDetect { get; set; }
         public bool ClassicMode { get; set; } = true;
-        public bool DataLogMode { get; set; }
+        public bool DataLogMode { get { return !ClassicMode; } set { ClassicMode = !value; } }
     }
 }

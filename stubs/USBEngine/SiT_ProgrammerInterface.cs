@@ -15,9 +15,12 @@
 //                          part number; an absent socket line reads as am_Part_Removed
 //   result=00              result code (hex byte) program and verify return as the first reply byte
 //
-// The file is read on every call, so editing it plugs parts in and out; deleting it detaches the
-// programmer (the detached callback fires on the next call). Commands (AutoDetect, Program, Verify,
-// WriteFirmwareImage) throw SiT_ProgrammerException when no programmer runs (none, or in boot mode).
+// The file is read on every call, so editing it plugs parts in and out. Once InitDeviceCommunication
+// has run, a timer looks at the file twice a second: when a running programmer's file appears (at
+// its first look too, and when boot mode ends) it raises the attached then the arrived callback;
+// when the file goes (or the programmer drops into boot mode) it raises the detached one. Commands
+// (AutoDetect, Program, Verify, WriteFirmwareImage) throw SiT_ProgrammerException when no programmer
+// runs (none, or in boot mode).
 // Firmware written to the programmer (UpdateAllDFU, WriteFirmwareImage) is stored back into the
 // file's info line and ends boot mode. A firmware image is a text file whose first line is
 // "MCU <version>" or "FPGA <version>" (the container format is in FirmwareFileFormat/Deserializer.cs).
@@ -46,8 +49,14 @@ namespace USBEngine
 		private static VoidDelegate _busyStyle;
 		private static VoidDelegate _progressStyle;
 
-		/// <summary>Whether the last read found the programmer file; its disappearance is a detach.</summary>
-		private static bool _present;
+		/// <summary>Time between two looks of the watcher at the programmer file.</summary>
+		private const int WatchPeriodMilliseconds = 500;
+
+		/// <summary>Started by InitDeviceCommunication; raises attach and detach.</summary>
+		private static Timer _watcher;
+
+		/// <summary>Whether the watcher's last look found a running programmer.</summary>
+		private static bool _running;
 
 		/// <summary>What auto-detect last reported per socket, so a part still in place is reported as such.</summary>
 		private static readonly Dictionary<int, M_channel_status_t> _lastReported = new Dictionary<int, M_channel_status_t>();
@@ -66,14 +75,8 @@ namespace USBEngine
 		{
 			if (!File.Exists(ProgrammerFile))
 			{
-				if (_present)
-				{
-					_present = false;
-					_detached?.Invoke();
-				}
 				return null;
 			}
-			_present = true;
 			var device = new Dictionary<string, string>();
 			foreach (string line in File.ReadAllLines(ProgrammerFile))
 			{
@@ -119,11 +122,15 @@ namespace USBEngine
 
 		/// <summary>
 		/// A programmer in boot mode is reported (type "2" as InTmiiDfuMode, which the library cannot
-		/// flash; type "4" as NewDeviceWasFound, for UpdateAllDFU). A running one is announced
-		/// through the attached and arrived callbacks.
+		/// flash; type "4" as NewDeviceWasFound, for UpdateAllDFU). Starts the watcher, which
+		/// announces a running programmer through the attached and arrived callbacks.
 		/// </summary>
 		public static M_InitDeviceResult InitDeviceCommunication()
 		{
+			if (_watcher == null)
+			{
+				_watcher = new Timer(Watch, null, WatchPeriodMilliseconds, Timeout.Infinite);
+			}
 			var device = ReadDevice();
 			if (device == null)
 			{
@@ -133,9 +140,38 @@ namespace USBEngine
 			{
 				return Value(device, "info").StartsWith("2") ? M_InitDeviceResult.InTmiiDfuMode : M_InitDeviceResult.NewDeviceWasFound;
 			}
-			_attached?.Invoke();
-			_arrived?.Invoke();
 			return M_InitDeviceResult.AllDevicesWereInitialized;
+		}
+
+		/// <summary>One look at the programmer file; raises the callbacks when a running programmer came or went.</summary>
+		private static void Watch(object state)
+		{
+			try
+			{
+				var device = ReadDevice();
+				bool running = device != null && !InBoot(device);
+				if (running != _running)
+				{
+					_running = running;
+					if (running)
+					{
+						_attached?.Invoke();
+						_arrived?.Invoke();
+					}
+					else
+					{
+						_detached?.Invoke();
+					}
+				}
+			}
+			catch (IOException)
+			{
+				// The file is being written; the next look reads it.
+			}
+			finally
+			{
+				_watcher.Change(WatchPeriodMilliseconds, Timeout.Infinite);
+			}
 		}
 
 		public static void SetDeviceAttachedEvent(VoidDelegate callback) { _attached = callback; }
@@ -267,12 +303,6 @@ namespace USBEngine
 			File.WriteAllLines(ProgrammerFile, device.Select(pair => pair.Key + "=" + pair.Value));
 		}
 
-		internal static void DeviceArrivedFromBoot()
-		{
-			_attached?.Invoke();
-			_arrived?.Invoke();
-		}
-
 		internal static void FlashingStarted()
 		{
 			_progressStyle?.Invoke();
@@ -302,7 +332,7 @@ namespace USBEngine
 
 		/// <summary>
 		/// Flashes a programmer waiting in boot mode with the stored images for its type (type "2":
-		/// MCU and FPGA, type "4": MCU), then announces it as attached and arrived.
+		/// MCU and FPGA, type "4": MCU); the watcher then announces it as attached and arrived.
 		/// </summary>
 		public static void UpdateAllDFU()
 		{
@@ -321,7 +351,6 @@ namespace USBEngine
 				SiT_ProgrammerInterface.WriteImages(device, _tmMcuPath);
 			}
 			SiT_ProgrammerInterface.FlashingFinished();
-			SiT_ProgrammerInterface.DeviceArrivedFromBoot();
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.Windows;
 using System.Windows.Input;
 using TimeMachine.Helpers.Entities;
 using TimeMachineCore;
@@ -72,9 +73,15 @@ namespace TimeMachine.ViewModels
 
         #region Commands' handlers
 
+        /// <summary>
+        /// Sets NA for a programmer found in boot mode at start; a running one keeps its status.
+        /// </summary>
         private void CancelClick(object o)
         {
-            App.SetProgrammerStatus(TMStatusType.NA);
+            if ((Application.Current as App).MainViewModel.StatusStrip.TMConnectionStatus != Constants.TMConnectionStatus.Connected)
+            {
+                App.SetProgrammerStatus(TMStatusType.NA);
+            }
             Cancel = "Cancel";
         }
 

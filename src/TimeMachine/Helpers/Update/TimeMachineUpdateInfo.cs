@@ -10,7 +10,8 @@ namespace TimeMachine.Helpers.Update
 
         /// <summary>
         /// Nothing is checked unless the EnableAutomaticSoftwareUpdate registry value converts to
-        /// true. Software is checked before firmware.
+        /// true. Software is checked before firmware. The firmware check releases the view a menu
+        /// check locked; with the checks off, that is done here.
         /// </summary>
         public void CheckUpdate(bool ask, string updateNotes)
         {
@@ -18,6 +19,10 @@ namespace TimeMachine.Helpers.Update
             {
                 Software.CheckSoftwareUpdate(ask, updateNotes);
                 Firmware.CheckFirmwareUpdate(ask);
+            }
+            else if (ask)
+            {
+                (App.Current as App).MainViewModel.SetIsEnableViewMethod(true);
             }
         }
     }
