@@ -28,7 +28,7 @@ namespace TimeMachineHelper
                     identity,
                     FileSystemRights.Modify,
                     InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit,
-                    PropagationFlags.InheritOnly,
+                    PropagationFlags.None,
                     AccessControlType.Allow);
 
                     bool modified;

@@ -36,7 +36,8 @@ namespace TimeMachineHelper
 				case "Time Machine": return parameter == null ? M_DeviceState.WelveNo2Boot : M_DeviceState.WelveNo3Boot;
 				case "Time Machine II": return parameter == null ? M_DeviceState.WelveNo2 : M_DeviceState.WelveNo3;
 			}
-			return "Time Machine";
+			// Any other name is no known state, so the source is left as it is.
+			return Binding.DoNothing;
 		}
 	}
 }

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
 using TimeMachine.Helpers;
+using TimeMachine.ViewModels;
 using TimeMachineHelper;
 using USBEngine;
 using Xunit;
@@ -50,15 +53,44 @@ namespace TimeMachine.Tests
             BinaryStructParser.Family = Constants.CmosFamily.Kobe;
             BinaryStructParser.FinalParamKobe = null;
 
-            BinaryStructParser.ParserVerifyVCOMap(reply);
+            Assert.True(BinaryStructParser.ParserVerifyVCOMap(reply));
 
             Assert.Equal(0x04030201u, BinaryStructParser.FinalParamKobe.FreqDigLow);
             Assert.Equal(0x18171615u, BinaryStructParser.FinalParamKobe.CurrHigh);
             Assert.Equal((byte)25, BinaryStructParser.FinalParamKobe.CurrMeasStat);
 
-            BinaryStructParser.ParserVerifyVCOMap(new byte[25]);
+            Assert.False(BinaryStructParser.ParserVerifyVCOMap(new byte[25]));
 
             Assert.Equal(0x04030201u, BinaryStructParser.FinalParamKobe.FreqDigLow);
+        }
+
+        [Theory]
+        [InlineData(Constants.CmosFamily.Nome)]
+        [InlineData(Constants.CmosFamily.Hydra)]
+        public void BinaryStructParser_ReversesTheGroupsOfFourInA16FloatCalibrationMap(Constants.CmosFamily family)
+        {
+            BinaryStructParser.Family = family;
+            Func<float[]> map = () => family == Constants.CmosFamily.Nome ? BinaryStructParser.DebugDataNome.DbgVCOMap : BinaryStructParser.DebugDataHydra.DbgVCOMap;
+            // The map is the record's first field: floats 0 to 15 after the result code.
+            byte[] reply = new byte[1 + Marshal.SizeOf(family == Constants.CmosFamily.Nome ? (object)BinaryStructParser.DebugDataNome : BinaryStructParser.DebugDataHydra)];
+            for (int i = 0; i < 16; i++)
+                BitConverter.GetBytes((float)i).CopyTo(reply, 1 + 4 * i);
+
+            Assert.True(BinaryStructParser.ParserProgramVCOMap(reply));
+
+            Assert.Equal(new float[] { 12, 13, 14, 15, 8, 9, 10, 11, 4, 5, 6, 7, 0, 1, 2, 3 }, map());
+        }
+
+        [Fact]
+        public void ChannelSettings_RefreshWaitsForAFamilyAndAutodetectionSelectsTheDetectedOne()
+        {
+            // The constructor builds WPF controls, which Mono lacks; these paths use none of them.
+            SettingsModel settings = (SettingsModel)FormatterServices.GetUninitializedObject(typeof(SettingsModel));
+
+            settings.RefreshCommand.Execute(null);
+
+            settings.AutodetectionFamilyFiltering("SiT1602BI-12-18E-10.000000");
+            Assert.Equal("SiT1602", settings.SelectedFamily);
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text;
+using System.Threading;
 using LibraryCore;
 using TimeMachine.Helpers;
 using USBEngine;
@@ -46,6 +48,30 @@ namespace TimeMachine.Tests
                 // The verify parameters of the content are what reaches the programmer
                 Assert.Equal(content.GetVerifyParameters(), Encoding.ASCII.GetString(verified, 1, verified.Length - 1));
             });
+        }
+
+        [Fact]
+        public void AutoDetect_StartAfterStopGetsANewThreadWhileTheAbortedOneFinishes()
+        {
+            // What Stop or Pause leaves behind: a thread told to abort that has not stopped yet.
+            PropertyInfo autoDetectThread = typeof(DeviceHelper).Assembly.GetType("TimeMachine.Helpers.AutoDetectWorker").GetProperty("AutoDetectThread");
+            ManualResetEventSlim running = new ManualResetEventSlim();
+            Thread aborted = new Thread(() => { try { running.Set(); Thread.Sleep(Timeout.Infinite); } finally { Thread.Sleep(500); } }) { IsBackground = true };
+            aborted.Start();
+            running.Wait();
+            aborted.Abort();
+            autoDetectThread.SetValue(null, aborted);
+            try
+            {
+                Thread next = (Thread)autoDetectThread.GetValue(null);
+
+                Assert.NotSame(aborted, next);
+                Assert.True((next.ThreadState & ThreadState.Unstarted) != 0);
+            }
+            finally
+            {
+                autoDetectThread.SetValue(null, null);
+            }
         }
 
         [Fact]

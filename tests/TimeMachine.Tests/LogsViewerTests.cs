@@ -26,8 +26,8 @@ namespace TimeMachine.Tests
         {
             File.WriteAllLines(Constants.SearchableLogFileFullPath, new[]
             {
-                string.Join(",", Day1, "Anna", "L1", "V1", "10", "PROGRAM", "Channel_1", "S1", "SiT8008AI-11-33E-25.000000", "FP1", "a.xlsx"),
-                string.Join(",", Day2, "Boris", "L2", "V2", "20", "VERIFY", "Channel_2", "S2", "SiT1602BI-12-18E-10.000000", "FP2", "b.xlsx")
+                string.Join(",", Day1, "Anna", "L1", "V1", "10", "Program", "Channel_1", "S1", "SiT8008AI-11-33E-25.000000", "FP1", "a.xlsx"),
+                string.Join(",", Day2, "Boris", "L2", "V2", "20", "ProgramVerify", "Channel_2", "S2", "SiT1602BI-12-18E-10.000000", "FP2", "b.xlsx")
             });
         }
 
@@ -52,14 +52,15 @@ namespace TimeMachine.Tests
         public void ViewLogs_FiltersByTypeTrackingIDPartNumberAndResult()
         {
             WriteTwoLogs();
+            new VerifyLogEntity { StartDateTime = Day2, FinishDateTime = Day2, Partnumber = "SiT1602BI-12-18E-10.000000", TrackingID = "Lot4567", VerifyResult = 0x01 }.Log();
             ViewLogsViewModel viewModel = new ViewLogsViewModel();
 
             viewModel.SelectedLogType = LogType.Program;
             Assert.Equal("Lot123", viewModel.LogsAccordingToSelectedType.Single().TrackingID);
             viewModel.SelectedLogType = LogType.All;
 
-            // A substring of the tracking ID is enough.
-            viewModel.SelectedTrackingID = "456";
+            // Only the tracking ID picked, not one that holds it.
+            viewModel.SelectedTrackingID = "Lot456";
             Assert.Equal(LogType.Verify, viewModel.LogsAccordingToSelectedType.Single().LogType);
             viewModel.SelectedTrackingID = "All";
 
@@ -71,7 +72,7 @@ namespace TimeMachine.Tests
             Assert.Equal(LogType.Program, viewModel.LogsAccordingToSelectedType.Single().LogType);
             viewModel.SelectedOperationResult = "All";
 
-            Assert.Equal(2, viewModel.LogsAccordingToSelectedType.Count);
+            Assert.Equal(3, viewModel.LogsAccordingToSelectedType.Count);
         }
 
         [Fact]
@@ -100,16 +101,18 @@ namespace TimeMachine.Tests
         }
 
         [Fact]
-        public void ViewLogs_UnreadableLineEndsReadingAndKeepsTheLinesBefore()
+        public void LogViewers_SkipAnUnreadableLineAndKeepTheLinesAfterIt()
         {
-            // ReadAllLogs catches every error around the whole loop, so the line that fails and
-            // every line after it are left out; Log.csv is closed all the same, so the next run is
-            // logged.
+            // Log.csv is closed all the same, so the next run is logged.
             WriteTwoLogs();
             string[] lines = File.ReadAllLines(Constants.LogFileFullPath);
             File.WriteAllLines(Constants.LogFileFullPath, new[] { lines[0], "Program,not a date,PN,ID,Pass,00,,x", lines[1] });
+            WriteSearchableLog();
+            lines = File.ReadAllLines(Constants.SearchableLogFileFullPath);
+            File.WriteAllLines(Constants.SearchableLogFileFullPath, new[] { lines[0], "not a date,Anna", lines[1] });
 
-            Assert.Equal(LogType.Program, new ViewLogsViewModel().AllLogs.Single().LogType);
+            Assert.Equal(2, new ViewLogsViewModel().AllLogs.Count);
+            Assert.Equal(2, new DataLogModeLogsViewModel().AllLogs.Count);
 
             new VerifyLogEntity { StartDateTime = Day2, FinishDateTime = Day2, Partnumber = "SiT9120AI-L1-33E-100.000000", TrackingID = "Next", VerifyResult = 0x00 }.Log();
             Assert.Contains(File.ReadAllLines(Constants.LogFileFullPath), line => line.Contains("SiT9120AI-L1-33E-100.000000,Next,"));
@@ -124,7 +127,7 @@ namespace TimeMachine.Tests
 
             DataLogEntity newest = viewModel.LogsAccordingToSelectedType.First();
             Assert.Equal(Day2, newest.StartDateTime);
-            Assert.Equal(new[] { "Boris", "L2", "V2", "20", "VERIFY", "Channel_2", "S2", "SiT1602BI-12-18E-10.000000", "FP2", "b.xlsx" },
+            Assert.Equal(new[] { "Boris", "L2", "V2", "20", "ProgramVerify", "Channel_2", "S2", "SiT1602BI-12-18E-10.000000", "FP2", "b.xlsx" },
                 new[] { newest.OperatorName, newest.LotID, newest.VAONumber, newest.ActualQuantity, newest.OperationType, newest.Channel, newest.SampleRequestNumber, newest.Partnumber, newest.CustomerFPPartnumber, newest.PathToExcelFile });
             Assert.Equal(Day1, viewModel.LogsAccordingToSelectedType.Last().StartDateTime);
         }
@@ -142,6 +145,11 @@ namespace TimeMachine.Tests
             viewModel.SelectedChannel = "All";
             Assert.Equal("Boris", viewModel.LogsAccordingToSelectedType.Single().OperatorName);
             viewModel.SelectedOperatorName = "All";
+
+            // Only the operation picked, not one whose name holds it.
+            viewModel.SelectedOperationType = "Program";
+            Assert.Equal("Anna", viewModel.LogsAccordingToSelectedType.Single().OperatorName);
+            viewModel.SelectedOperationType = "All";
 
             viewModel.SelectedDateTimeFrom = Day2.ToShortDateString();
             viewModel.SelectedDateTimeTo = Day2.ToShortDateString();

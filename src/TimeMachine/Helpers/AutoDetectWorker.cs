@@ -34,7 +34,9 @@ namespace TimeMachine.Helpers
 		{
 			get
 			{
-				if (_autoDetectThread == null || _autoDetectThread.ThreadState == ThreadState.Stopped)
+				// A thread that was told to abort cannot be started again, even before it stops, so a
+				// Start or Resume right after a Stop or Pause gets a new one.
+				if (_autoDetectThread == null || (_autoDetectThread.ThreadState & (ThreadState.Stopped | ThreadState.Aborted | ThreadState.AbortRequested)) != 0)
 				{
 					_autoDetectThread = new Thread(() =>
 					{
@@ -246,6 +248,11 @@ namespace TimeMachine.Helpers
 							try
 							{
 								channelCommonLog = CreateChannel(channel, channelStatus.PartNumber, socketBoardType);
+								// AddChannel returns an empty text only when it failed: no channel, no message.
+								if (channelCommonLog.Length == 0)
+								{
+									break;
+								}
 								if (!channelCommonLog.Equals(Resources.FPPartnumberText) && !channelCommonLog.Equals(Resources.PartIsNotSupportedText))
 								{
 									channelCommonLog += (channelStatus.PartNumber);
@@ -273,6 +280,10 @@ namespace TimeMachine.Helpers
 						try
 						{
 							channelCommonLog = CreateChannel(channel, channelStatus.PartNumber, socketBoardType);
+							if (channelCommonLog.Length == 0)
+							{
+								break;
+							}
 							if (!channelCommonLog.Equals(Resources.NotSupportedByTMText) && !channelCommonLog.Equals(Resources.PartIsNotSupportedText) && !channelCommonLog.Equals(Resources.FPPartnumberText))
 							{
 								channelCommonLog += (channelStatus.PartNumber);

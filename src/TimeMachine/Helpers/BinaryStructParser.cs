@@ -1103,18 +1103,20 @@ namespace TimeMachine.Helpers
 
         /// <summary>
         /// Reads a calibration debug reply into the DebugData record for the current Family.
+        /// Returns false when the reply could not be parsed.
         /// </summary>
-        public static void ParserProgramVCOMap(byte[] data)
+        public static bool ParserProgramVCOMap(byte[] data)
         {
-            ProgramDataPreparation(data);
+            return ProgramDataPreparation(data);
         }
 
         /// <summary>
         /// Reads a final measurement reply into the FinalParam record for the current Family.
+        /// Returns false when the reply could not be parsed.
         /// </summary>
-        public static void ParserVerifyVCOMap(Byte[] data)
+        public static bool ParserVerifyVCOMap(Byte[] data)
         {
-            VerifyDataPreparation(data);
+            return VerifyDataPreparation(data);
         }
 
         private static bool _operationResult = false;
@@ -1126,10 +1128,10 @@ namespace TimeMachine.Helpers
         /// </summary>
         private static bool ProgramDataPreparation(byte[] data)
         {
+            IntPtr pStruct = IntPtr.Zero;
             try
             {
                 int size = 0;
-                IntPtr pStruct;
                 List<float> dataList;
                 switch (Family)
                 {
@@ -1155,7 +1157,9 @@ namespace TimeMachine.Helpers
                         dataList = new List<float>(DebugDataNome.DbgVCOMap);
                         for (int i = 0; i < DebugDataNome.DbgVCOMap.Length; i++)
                         {
-                            dataList[(i ^ 28)] = DebugDataNome.DbgVCOMap[i];
+                            // NOME_VCO_MAP_LENGTH * 2 = 16 floats, so the groups of four are
+                            // reversed with XOR 12, as XOR 28 reverses them in the 32-float maps.
+                            dataList[(i ^ 12)] = DebugDataNome.DbgVCOMap[i];
                         }
                         DebugDataNome.DbgVCOMap = dataList.ToArray();
                         break;
@@ -1167,7 +1171,9 @@ namespace TimeMachine.Helpers
                         dataList = new List<float>(DebugDataHydra.DbgVCOMap);
                         for (int i = 0; i < DebugDataHydra.DbgVCOMap.Length; i++)
                         {
-                            dataList[(i ^ 28)] = DebugDataHydra.DbgVCOMap[i];
+                            // HYDRA_VCO_MAP_LENGTH * 2 = 16 floats, so the groups of four are
+                            // reversed with XOR 12, as XOR 28 reverses them in the 32-float maps.
+                            dataList[(i ^ 12)] = DebugDataHydra.DbgVCOMap[i];
                         }
                         DebugDataHydra.DbgVCOMap = dataList.ToArray();
                         break;
@@ -1334,6 +1340,11 @@ namespace TimeMachine.Helpers
                 // result, and the records may be left partly updated.
                 return false;
             }
+            finally
+            {
+                // FreeHGlobal does nothing for IntPtr.Zero, so this also holds when no case ran.
+                Marshal.FreeHGlobal(pStruct);
+            }
         }
 
         /// <summary>
@@ -1343,10 +1354,10 @@ namespace TimeMachine.Helpers
         /// </summary>
         private static bool VerifyDataPreparation(byte[] data)
         {
+            IntPtr pStruct = IntPtr.Zero;
             try
             {
                 int size = 0;
-                IntPtr pStruct;
                 switch (Family)
                 {
                     case TimeMachineHelper.Constants.CmosFamily.Kobe:
@@ -1444,6 +1455,10 @@ namespace TimeMachine.Helpers
             catch (Exception)
             {
                 return false;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(pStruct);
             }
         }
     }

@@ -22,6 +22,7 @@ namespace TimeMachine.Helpers
             {
                 FtpWebResponse response = (FtpWebResponse)reqFTP.GetResponse();
                 Console.WriteLine("Create Dir Complete, status {0}", response.StatusDescription);
+                response.Close();
             }
             catch (WebException ex)
             {
@@ -34,20 +35,24 @@ namespace TimeMachine.Helpers
         {
             string filePath = Path.Combine(Constants.LogFilePath, fileName);
             FtpWebRequest reqFTP;
-            reqFTP = (FtpWebRequest)FtpWebRequest.Create(ftpAddress + "/" + Path.GetFileName(filePath));
+            reqFTP = (FtpWebRequest)FtpWebRequest.Create(ftpAddress + "/" + custFolder + "/" + Path.GetFileName(filePath));
             reqFTP.Method = WebRequestMethods.Ftp.UploadFile;
             reqFTP.Credentials = new NetworkCredential(username, password);
             reqFTP.UsePassive = true;
             reqFTP.UseBinary = true;
             reqFTP.KeepAlive = false;
-            FileStream stream = File.OpenRead(filePath);
-            byte[] buffer = new byte[stream.Length];
-            stream.Read(buffer, 0, buffer.Length);
-            stream.Close();
-            System.IO.Stream reqStream = reqFTP.GetRequestStream();
-            reqStream.Write(buffer, 0, buffer.Length);
-            reqStream.Close();
+            byte[] buffer;
+            using (FileStream stream = File.OpenRead(filePath))
+            {
+                buffer = new byte[stream.Length];
+                stream.Read(buffer, 0, buffer.Length);
+            }
+            using (System.IO.Stream reqStream = reqFTP.GetRequestStream())
+            {
+                reqStream.Write(buffer, 0, buffer.Length);
+            }
             FtpWebResponse response = (FtpWebResponse)reqFTP.GetResponse();
+            response.Close();
         }
 
         public static void AppendFile(string ftpAddress, string username, string password, string filePathName, List<String> logs, string custFolder)
@@ -72,6 +77,7 @@ namespace TimeMachine.Helpers
                 sw.Close();
 
                 FtpWebResponse response = (FtpWebResponse)reqFTP.GetResponse();
+                response.Close();
             }
             catch
             {
@@ -100,6 +106,7 @@ namespace TimeMachine.Helpers
                 sw.Close();
 
                 FtpWebResponse response = (FtpWebResponse)reqFTP.GetResponse();
+                response.Close();
             }
             catch
             {

@@ -65,12 +65,13 @@ namespace TimeMachine.Log
                     if (!String.IsNullOrEmpty(PathToBinary))
                     {
                         Directory.CreateDirectory(TimeMachineHelper.Constants.BinaryLogsPath);
-                        BinaryWriter wr = new BinaryWriter(new FileStream(TimeMachineHelper.Constants.BinaryLogsPath + PathToBinary, FileMode.Append));
-                        wr.Write(Encoding.ASCII.GetBytes(ProgramString));
-                        wr.Write(Encoding.ASCII.GetBytes(Environment.NewLine));
-                        wr.Write(_binaryOutput);
-                        wr.Write(Encoding.ASCII.GetBytes(Environment.NewLine));
-                        wr.Close();
+                        using (BinaryWriter wr = new BinaryWriter(new FileStream(TimeMachineHelper.Constants.BinaryLogsPath + PathToBinary, FileMode.Append)))
+                        {
+                            wr.Write(Encoding.ASCII.GetBytes(ProgramString));
+                            wr.Write(Encoding.ASCII.GetBytes(Environment.NewLine));
+                            wr.Write(_binaryOutput);
+                            wr.Write(Encoding.ASCII.GetBytes(Environment.NewLine));
+                        }
                     }
                 }
             }

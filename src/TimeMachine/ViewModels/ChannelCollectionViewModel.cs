@@ -337,9 +337,9 @@ namespace TimeMachine.ViewModels
             if (string.IsNullOrEmpty(lastAttachedDeviceType))
                 return;
 
-            // For type "2", one CHANNEL_3 view is added whenever the count is not 3, so a count of
-            // 2 becomes 3. For type "4", CHANNEL_3 is removed whenever the count is not 2.
-            if (lastAttachedDeviceType.Equals("2") && Count != 3)
+            // For type "2", one CHANNEL_3 view is added beside the two basic channels, so a count
+            // of 2 becomes 3. For type "4", CHANNEL_3 is removed whenever the count is not 2.
+            if (lastAttachedDeviceType.Equals("2") && Count == 2)
                 Add(false, new ChannelViewModel(M_SiT_ProgrammerChannels.CHANNEL_3, M_socket_board_type_t.M_SOCKET_INVALID));
             if (lastAttachedDeviceType.Equals("4") && Count != 2)
                 Remove(M_SiT_ProgrammerChannels.CHANNEL_3, M_socket_board_type_t.M_SOCKET_INVALID);

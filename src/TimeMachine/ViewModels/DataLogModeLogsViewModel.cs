@@ -469,7 +469,7 @@ namespace TimeMachine.ViewModels
 
         public DateTime DisplayDateStart
         { 
-            get{ return AllLogs.Last().StartDateTime;}
+            get{ return AllLogs.Count > 0 ? AllLogs.Last().StartDateTime : _displayDateStart;}
             set
             {
                 if (value != _displayDateStart)
@@ -482,7 +482,7 @@ namespace TimeMachine.ViewModels
 
         public DateTime DisplayDateEnd 
         { 
-            get{ return AllLogs.First().StartDateTime;}
+            get{ return AllLogs.Count > 0 ? AllLogs.First().StartDateTime : _displayDateEnd;}
             set
             {
                 if (value != _displayDateEnd)
@@ -593,22 +593,29 @@ namespace TimeMachine.ViewModels
                         {
                             DataLogEntity dataLog;
                             String line = sr.ReadLine();
-                            List<String> values = line.Split(',').ToList();
-                            dataLog = new DataLogEntity
+                            // A line that cannot be read is skipped, so the lines after it are kept.
+                            try
                             {
-                                StartDateTime = Convert.ToDateTime(values[0]),
-                                OperatorName = values[1],
-                                LotID = values[2],
-                                VAONumber = values[3],
-                                ActualQuantity = values[4],
-                                OperationType = values[5],
-                                Channel = values[6],
-                                SampleRequestNumber = values[7],
-                                Partnumber = values[8],
-                                CustomerFPPartnumber = values[9],
-                                PathToExcelFile = values[10]
-                            };
-                            AllLogs.Add(dataLog);
+                                List<String> values = line.Split(',').ToList();
+                                dataLog = new DataLogEntity
+                                {
+                                    StartDateTime = Convert.ToDateTime(values[0]),
+                                    OperatorName = values[1],
+                                    LotID = values[2],
+                                    VAONumber = values[3],
+                                    ActualQuantity = values[4],
+                                    OperationType = values[5],
+                                    Channel = values[6],
+                                    SampleRequestNumber = values[7],
+                                    Partnumber = values[8],
+                                    CustomerFPPartnumber = values[9],
+                                    PathToExcelFile = values[10]
+                                };
+                                AllLogs.Add(dataLog);
+                            }
+                            catch (Exception)
+                            {
+                            }
                         }
                     }
                 }
@@ -622,6 +629,8 @@ namespace TimeMachine.ViewModels
                         CustMessageBoxButton.YesNo,
                         CustMessageBoxImage.Error).Value)
                     {
+                        // Read again from the start, without the entries read before the error.
+                        AllLogs.Clear();
                         ReadAllLogs();
                     }
                     else
@@ -653,7 +662,7 @@ namespace TimeMachine.ViewModels
             if (SelectedOperationType != null && !SelectedOperationType.Equals("All"))
             {
                 ObservableCollection<DataLogEntity> newLogs = new ObservableCollection<DataLogEntity>();
-                foreach (DataLogEntity log in from l in LogsAccordingToSelectedType where l.OperationType.Contains(SelectedOperationType) select l)
+                foreach (DataLogEntity log in from l in LogsAccordingToSelectedType where l.OperationType == SelectedOperationType select l)
                 {
                     newLogs.Add(log);
                 }
@@ -666,7 +675,7 @@ namespace TimeMachine.ViewModels
             if (SelectedOperatorName != null && !SelectedOperatorName.Equals("All"))
             {
                 ObservableCollection<DataLogEntity> newLogs = new ObservableCollection<DataLogEntity>();
-                foreach (DataLogEntity log in from l in LogsAccordingToSelectedType where l.OperatorName.Contains(SelectedOperatorName) select l)
+                foreach (DataLogEntity log in from l in LogsAccordingToSelectedType where l.OperatorName == SelectedOperatorName select l)
                 {
                     newLogs.Add(log);
                 }
@@ -714,7 +723,7 @@ namespace TimeMachine.ViewModels
             if (SelectedChannel != null && !SelectedChannel.Equals("All"))
             {
                 ObservableCollection<DataLogEntity> newLogs = new ObservableCollection<DataLogEntity>();
-                foreach (DataLogEntity log in from l in LogsAccordingToSelectedType where l.Channel.Contains(SelectedChannel) select l)
+                foreach (DataLogEntity log in from l in LogsAccordingToSelectedType where l.Channel == SelectedChannel select l)
                 {
                     newLogs.Add(log);
                 }
@@ -727,7 +736,7 @@ namespace TimeMachine.ViewModels
             if (SelectedCustomerFPPartnumber != null && !SelectedCustomerFPPartnumber.Equals("All"))
             {
                 ObservableCollection<DataLogEntity> newLogs = new ObservableCollection<DataLogEntity>();
-                foreach (DataLogEntity log in from l in LogsAccordingToSelectedType where l.CustomerFPPartnumber.Contains(SelectedCustomerFPPartnumber) select l)
+                foreach (DataLogEntity log in from l in LogsAccordingToSelectedType where l.CustomerFPPartnumber == SelectedCustomerFPPartnumber select l)
                 {
                     newLogs.Add(log);
                 }
@@ -740,7 +749,7 @@ namespace TimeMachine.ViewModels
             if (SelectedSampleRequestNumber != null && !SelectedSampleRequestNumber.Equals("All"))
             {
                 ObservableCollection<DataLogEntity> newLogs = new ObservableCollection<DataLogEntity>();
-                foreach (DataLogEntity log in from l in LogsAccordingToSelectedType where l.SampleRequestNumber.Contains(SelectedSampleRequestNumber) select l)
+                foreach (DataLogEntity log in from l in LogsAccordingToSelectedType where l.SampleRequestNumber == SelectedSampleRequestNumber select l)
                 {
                     newLogs.Add(log);
                 }

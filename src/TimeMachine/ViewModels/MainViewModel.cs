@@ -848,8 +848,9 @@ namespace TimeMachine.ViewModels
             {
 
             }
-            catch(Exception)
+            catch(Exception ex)
             { 
+                CustMessageBox.Show("Failed to open the logs viewer. " + ex.Message, Properties.Resources.LogErrorCaption, CustMessageBoxImage.Error);
             }
         }
 
@@ -1025,6 +1026,8 @@ namespace TimeMachine.ViewModels
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                // An installer that did not run counts as a failed one.
+                retVal = retVal + 1;
             }
 
             try
@@ -1146,8 +1149,9 @@ namespace TimeMachine.ViewModels
                 // communication starts.
                 InitDeviceCommunication();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                CommonHelper.ShowMessageFromThread("Failed to start communication with the programmer. " + ex.Message, "Error", CustMessageBoxImage.Error);
             }
         }
 

@@ -249,9 +249,9 @@ namespace TimeMachine.ViewModels
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    CustomControls.CustMessageBox.Show(ex.Message, "Error", CustomControls.CustMessageBoxImage.Error);
                 }
             }
             else
@@ -266,14 +266,18 @@ namespace TimeMachine.ViewModels
         }
         private void RefreshClick(object obj)
         {
-            Content.Refresh();
+            // Content stays null until a family is selected.
+            if (Content != null)
+            {
+                Content.Refresh();
+            }
         }
         #endregion
         #region public methods
         /// <summary>
         /// Resources are cleared before the content is rebuilt. If parsing throws on a hole, they
         /// stay empty and SelectedFamily keeps its old value. On any failure the content is reset
-        /// to the "Oscillators" default and an exception is thrown to the caller.
+        /// to the "Oscillators" default and the exception is thrown on to the caller.
         /// </summary>
         public void GenerateContent(string inputValue, InvokeType type,bool isSettingsDisable)
         {
@@ -317,10 +321,10 @@ namespace TimeMachine.ViewModels
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 content = CommonHelper.CreateContent("Oscillators", InvokeType.CreateContent);
-                throw new Exception();
+                throw;
             }
         }
         /// <summary>
@@ -386,7 +390,7 @@ namespace TimeMachine.ViewModels
         {
             var family = partnumber.Length > 7 ? partnumber.Substring(0, 7) : partnumber;
             _families = Families.Where(f => f == family).ToList();
-            _selectedFamily = Families.First();
+            _selectedFamily = _families.First();
             NotifyPropertyChanged("Families");
             NotifyPropertyChanged("SelectedFamily");
         }

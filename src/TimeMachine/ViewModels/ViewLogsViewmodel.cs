@@ -612,42 +612,47 @@ namespace TimeMachine.ViewModels
                     while (!reader.EndOfStream)
                     {
                         string logStr = reader.ReadLine();
-
-                        List<String> logFragmentsList = logStr.Split(',').ToList<String>();
-                        BaseLog currentLog;
-                        string logType = logFragmentsList[0];
-
-                        if (logType == LogType.Program.ToString())
+                        // A line that cannot be read is skipped, so the lines after it are kept.
+                        try
                         {
-                            currentLog = new ProgramLogEntity()
+                            List<String> logFragmentsList = logStr.Split(',').ToList<String>();
+                            BaseLog currentLog;
+                            string logType = logFragmentsList[0];
+
+                            if (logType == LogType.Program.ToString())
                             {
-                                StartDateTime = Convert.ToDateTime(logFragmentsList[1]),
-                                Partnumber = logFragmentsList[2],
-                                TrackingID = logFragmentsList[3],
-                                //sixth place is Operation result
-                                ProgramResult = CommonHelper.StringToByteArray(logFragmentsList[5]).First(),
-                                ReadOnlyPathToBinary = logFragmentsList[6],
-                                FinishDateTime = Convert.ToDateTime(logFragmentsList[7])
-                            };
+                                currentLog = new ProgramLogEntity()
+                                {
+                                    StartDateTime = Convert.ToDateTime(logFragmentsList[1]),
+                                    Partnumber = logFragmentsList[2],
+                                    TrackingID = logFragmentsList[3],
+                                    //sixth place is Operation result
+                                    ProgramResult = CommonHelper.StringToByteArray(logFragmentsList[5]).First(),
+                                    ReadOnlyPathToBinary = logFragmentsList[6],
+                                    FinishDateTime = Convert.ToDateTime(logFragmentsList[7])
+                                };
 
-                            AllLogs.Add(currentLog);
+                                AllLogs.Add(currentLog);
+                            }
+
+
+                            if (logType == LogType.Verify.ToString())
+                            {
+                                currentLog = new VerifyLogEntity()
+                                {
+                                    StartDateTime = Convert.ToDateTime(logFragmentsList[1]),
+                                    Partnumber = logFragmentsList[2],
+                                    TrackingID = logFragmentsList[3],
+                                    //sixth place is Operation result
+                                    VerifyResult = (CommonHelper.StringToByteArray(logFragmentsList[5])).First(),
+                                    FinishDateTime = Convert.ToDateTime(logFragmentsList[7])
+                                };
+                                AllLogs.Add(currentLog);
+                            }
                         }
-
-
-                        if (logType == LogType.Verify.ToString())
+                        catch (Exception)
                         {
-                            currentLog = new VerifyLogEntity()
-                            {
-                                StartDateTime = Convert.ToDateTime(logFragmentsList[1]),
-                                Partnumber = logFragmentsList[2],
-                                TrackingID = logFragmentsList[3],
-                                //sixth place is Operation result
-                                VerifyResult = (CommonHelper.StringToByteArray(logFragmentsList[5])).First(),
-                                FinishDateTime = Convert.ToDateTime(logFragmentsList[7])
-                            };
-                            AllLogs.Add(currentLog);
                         }
-
                     }
                 }
             }
@@ -655,6 +660,8 @@ namespace TimeMachine.ViewModels
             {
                 if (CustMessageBox.Show(Constants.LogReadErrorMessage, Properties.Resources.LogErrorCaption, CustMessageBoxButton.OKCancel, CustMessageBoxImage.Error) == true)
                 {
+                    // Read again from the start, without the entries read before the error.
+                    AllLogs.Clear();
                     ReadAllLogs();// try to open again
                 }
                 else
@@ -686,8 +693,8 @@ namespace TimeMachine.ViewModels
         }
 
         /// <summary>
-        /// Nothing is removed unless the user confirms with OK. Errors, including a failed file
-        /// delete, are ignored.
+        /// Nothing is removed unless the user confirms with OK. A failed file delete leaves the
+        /// logs in the view and is shown.
         /// </summary>
         private void ClearAllLogsClick(object o)
         {
@@ -695,6 +702,8 @@ namespace TimeMachine.ViewModels
             {
                 if (CustMessageBox.Show("You are going to delete all logs permanently from your PC." + Environment.NewLine + "Log file will be deleted", "Attention", CustMessageBoxButton.OKCancel, CustMessageBoxImage.Error) == true)
                 {
+                    // The file goes first, so the view keeps the logs that could not be deleted.
+                    File.Delete(Constants.LogFileFullPath);
                     // clear properties enumerable binded with datagrids 
                     LogsAccordingToSelectedType.Clear();
                     // After the constructor, or after a Filter that narrows nothing,
@@ -705,11 +714,11 @@ namespace TimeMachine.ViewModels
                     // read.
                     OperationResultList.Clear();
                     TrackingIDList.Clear();
-                    File.Delete(Constants.LogFileFullPath);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                CustMessageBox.Show("Failed to delete the logs. " + ex.Message, Properties.Resources.LogErrorCaption, CustMessageBoxImage.Error);
             }
         }
 
@@ -735,13 +744,14 @@ namespace TimeMachine.ViewModels
                 // read file line by line! 
                 if (File.Exists(Constants.LogFileFullPath))
                 {
-                    StreamReader reader = new StreamReader(Constants.LogFileFullPath);
-                    while (!reader.EndOfStream)
+                    using (StreamReader reader = new StreamReader(Constants.LogFileFullPath))
                     {
-                        string logStr = reader.ReadLine();
-                        fileData.Add(logStr);
+                        while (!reader.EndOfStream)
+                        {
+                            string logStr = reader.ReadLine();
+                            fileData.Add(logStr);
+                        }
                     }
-                    reader.Close();
                 }
 
                 LogHelper.AppendFile(GetFTPFolder(), Constants.Log_FtpUserName, Constants.Log_FtpPassword, Path.GetFileName(Constants.LogFileFullPath), fileData, dirNameAccordingToSN);
@@ -846,9 +856,8 @@ namespace TimeMachine.ViewModels
             {
                 ObservableCollection<BaseLog> logs = new ObservableCollection<BaseLog>();
 
-                // This is a substring match, not an equality test, so selecting "12" also keeps
-                // tracking IDs such as "123" and "412".
-                foreach (BaseLog log in LogsAccordingToSelectedType.Where(l => l.TrackingID.Contains(SelectedTrackingID)))
+                // The ID is picked from TrackingIDList, so only that exact ID is kept.
+                foreach (BaseLog log in LogsAccordingToSelectedType.Where(l => l.TrackingID == SelectedTrackingID))
                 {
                     logs.Add(log);
                 }

@@ -84,7 +84,13 @@ namespace TimeMachine.Helpers.Update
                     catch { }
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                // A failed download or an invalid update file name is told to the user, and the
+                // view that Update() locked for the download is released.
+                CommonHelper.ShowMessageFromThread("Failed to update software. " + ex.Message, "Update notification", CustMessageBoxImage.Error);
+                (App.Current as App).MainViewModel.SetIsEnableViewMethod(true);
+            }
 
             #endregion
         }

@@ -212,9 +212,10 @@ namespace TimeMachine.Helpers.Update
 						{
 							TimeMachineUpdateInfo upadateInfo = new TimeMachineUpdateInfo();
 							XmlSerializer serializer = new XmlSerializer(upadateInfo.GetType());
-							StreamReader reader = new StreamReader(Constants.UpdateFilesFolder + "TimeMachine Update Info.xml");
-							upadateInfo = (TimeMachineUpdateInfo)serializer.Deserialize(reader);
-							reader.Close();
+							using (StreamReader reader = new StreamReader(Constants.UpdateFilesFolder + "TimeMachine Update Info.xml"))
+							{
+								upadateInfo = (TimeMachineUpdateInfo)serializer.Deserialize(reader);
+							}
 							String text = string.Empty;
 							using (StreamReader streamReader = new StreamReader(Constants.UpdateFilesFolder + "ReleaseNotes.txt"))
 							{
