@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using TimeMachine.Helpers;
 using TimeMachine.Log;
 using TimeMachine.ViewModels;
@@ -174,6 +178,97 @@ namespace TimeMachine.Tests
             byte[] hash = new Crc32().ComputeHash(Encoding.ASCII.GetBytes("123456789"));
 
             Assert.Equal("cbf43926", string.Concat(hash.Select(b => b.ToString("x2"))));
+        }
+
+        // A loopback FTP server: it refuses APPE (the file is not there yet) and records each
+        // stored file's path and content.
+        private sealed class LocalFtpServer : IDisposable
+        {
+            private readonly TcpListener _control = new TcpListener(IPAddress.Loopback, 0);
+            public readonly Dictionary<string, string> Stored = new Dictionary<string, string>();
+            public readonly string Url;
+
+            public LocalFtpServer()
+            {
+                _control.Start();
+                Url = "ftp://127.0.0.1:" + ((IPEndPoint)_control.LocalEndpoint).Port;
+                new Thread(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            using (TcpClient client = _control.AcceptTcpClient())
+                                Serve(client.GetStream());
+                        }
+                    }
+                    catch { }
+                }) { IsBackground = true }.Start();
+            }
+
+            private void Serve(NetworkStream stream)
+            {
+                StreamReader reader = new StreamReader(stream);
+                StreamWriter writer = new StreamWriter(stream) { AutoFlush = true, NewLine = "\r\n" };
+                TcpListener data = null;
+                string folder = "/";
+                writer.WriteLine("220 ready");
+                for (string line; (line = reader.ReadLine()) != null; )
+                {
+                    string verb = line.Split(' ')[0].ToUpperInvariant();
+                    string argument = line.Length > verb.Length ? line.Substring(verb.Length + 1) : string.Empty;
+                    switch (verb)
+                    {
+                        case "USER": writer.WriteLine("331 password"); break;
+                        case "PASS": writer.WriteLine("230 in"); break;
+                        case "PWD": writer.WriteLine("257 \"" + folder + "\""); break;
+                        case "CWD": folder = argument.StartsWith("/") ? argument : folder.TrimEnd('/') + "/" + argument; writer.WriteLine("250 ok"); break;
+                        case "PASV":
+                            data = new TcpListener(IPAddress.Loopback, 0);
+                            data.Start();
+                            int port = ((IPEndPoint)data.LocalEndpoint).Port;
+                            writer.WriteLine("227 Entering Passive Mode (127,0,0,1," + (port / 256) + "," + (port % 256) + ")");
+                            break;
+                        case "APPE": writer.WriteLine("550 no such file"); break;
+                        case "STOR":
+                            writer.WriteLine("150 send");
+                            using (TcpClient client = data.AcceptTcpClient())
+                            using (StreamReader content = new StreamReader(client.GetStream()))
+                                lock (Stored) Stored[argument.StartsWith("/") ? argument : folder.TrimEnd('/') + "/" + argument] = content.ReadToEnd();
+                            data.Stop();
+                            writer.WriteLine("226 stored");
+                            break;
+                        case "QUIT": writer.WriteLine("221 bye"); return;
+                        default: writer.WriteLine("200 ok"); break;
+                    }
+                }
+            }
+
+            public void Dispose()
+            {
+                _control.Stop();
+            }
+        }
+
+        [Fact]
+        public void SendLogs_AppendToAMissingFileUploadsItIntoTheCustomerFolder()
+        {
+            string logFilePath = Constants.LogFilePath;
+            try
+            {
+                Constants.LogFilePath = _folder;
+                File.WriteAllText(_folder + "Log.csv", "Program,line\r\n");
+                using (LocalFtpServer server = new LocalFtpServer())
+                {
+                    LogHelper.AppendFile(server.Url, "user", "password", "Log.csv", new List<string> { "Program,line" }, "SN1_folder");
+
+                    Assert.Equal("Program,line\r\n", server.Stored["/SN1_folder/Log.csv"]);
+                }
+            }
+            finally
+            {
+                Constants.LogFilePath = logFilePath;
+            }
         }
     }
 }
