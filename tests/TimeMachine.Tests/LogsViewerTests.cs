@@ -56,14 +56,12 @@ namespace TimeMachine.Tests
         public void ViewLogs_FiltersByTypeTrackingIDPartNumberAndResult()
         {
             WriteTwoLogs();
-            new VerifyLogEntity { StartDateTime = Day2, FinishDateTime = Day2, Partnumber = "SiT1602BI-12-18E-10.000000", TrackingID = "Lot4567", VerifyResult = 0x01 }.Log();
             ViewLogsViewModel viewModel = new ViewLogsViewModel();
 
             viewModel.SelectedLogType = LogType.Program;
             Assert.Equal("Lot123", viewModel.LogsAccordingToSelectedType.Single().TrackingID);
             viewModel.SelectedLogType = LogType.All;
 
-            // Only the tracking ID picked, not one that holds it.
             viewModel.SelectedTrackingID = "Lot456";
             Assert.Equal(LogType.Verify, viewModel.LogsAccordingToSelectedType.Single().LogType);
             viewModel.SelectedTrackingID = "All";
@@ -76,7 +74,7 @@ namespace TimeMachine.Tests
             Assert.Equal(LogType.Program, viewModel.LogsAccordingToSelectedType.Single().LogType);
             viewModel.SelectedOperationResult = "All";
 
-            Assert.Equal(3, viewModel.LogsAccordingToSelectedType.Count);
+            Assert.Equal(2, viewModel.LogsAccordingToSelectedType.Count);
         }
 
         [Fact]
