@@ -210,6 +210,7 @@ namespace TimeMachine.Tests
                 StreamWriter writer = new StreamWriter(stream) { AutoFlush = true, NewLine = "\r\n" };
                 TcpListener data = null;
                 string folder = "/";
+                Func<string, string> path = name => name.StartsWith("/") ? name : folder.TrimEnd('/') + "/" + name;
                 writer.WriteLine("220 ready");
                 for (string line; (line = reader.ReadLine()) != null; )
                 {
@@ -220,7 +221,7 @@ namespace TimeMachine.Tests
                         case "USER": writer.WriteLine("331 password"); break;
                         case "PASS": writer.WriteLine("230 in"); break;
                         case "PWD": writer.WriteLine("257 \"" + folder + "\""); break;
-                        case "CWD": folder = argument.StartsWith("/") ? argument : folder.TrimEnd('/') + "/" + argument; writer.WriteLine("250 ok"); break;
+                        case "CWD": folder = path(argument); writer.WriteLine("250 ok"); break;
                         case "PASV":
                             data = new TcpListener(IPAddress.Loopback, 0);
                             data.Start();
@@ -232,7 +233,7 @@ namespace TimeMachine.Tests
                             writer.WriteLine("150 send");
                             using (TcpClient client = data.AcceptTcpClient())
                             using (StreamReader content = new StreamReader(client.GetStream()))
-                                lock (Stored) Stored[argument.StartsWith("/") ? argument : folder.TrimEnd('/') + "/" + argument] = content.ReadToEnd();
+                                lock (Stored) Stored[path(argument)] = content.ReadToEnd();
                             data.Stop();
                             writer.WriteLine("226 stored");
                             break;
