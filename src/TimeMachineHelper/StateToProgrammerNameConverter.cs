@@ -16,11 +16,11 @@ namespace TimeMachineHelper
 			var state = (M_DeviceState)value;
 			switch (state)
 			{
-				case M_DeviceState.WelveNo2Boot:
-				case M_DeviceState.WelveNo3Boot:
+				case M_DeviceState.Tia2Boot:
+				case M_DeviceState.Tia3Boot:
 					return "Time Machine";
-				case M_DeviceState.WelveNo2:
-				case M_DeviceState.WelveNo3:
+				case M_DeviceState.Tia2:
+				case M_DeviceState.Tia3:
 					return "Time Machine II";
 				default: return "Time Machine";
 			}
@@ -33,8 +33,8 @@ namespace TimeMachineHelper
 			{
 				// The name alone cannot tell Tia2 from Tia3, so any non-null converter parameter
 				// selects the Tia3 state.
-				case "Time Machine": return parameter == null ? M_DeviceState.WelveNo2Boot : M_DeviceState.WelveNo3Boot;
-				case "Time Machine II": return parameter == null ? M_DeviceState.WelveNo2 : M_DeviceState.WelveNo3;
+				case "Time Machine": return parameter == null ? M_DeviceState.Tia2Boot : M_DeviceState.Tia3Boot;
+				case "Time Machine II": return parameter == null ? M_DeviceState.Tia2 : M_DeviceState.Tia3;
 			}
 			// Any other name is no known state, so the source is left as it is.
 			return Binding.DoNothing;

@@ -59,9 +59,9 @@ namespace USBEngine.Enums
 	/// </summary>
 	public enum M_DeviceState
 	{
-		WelveNo2Boot,
-		WelveNo3Boot,
-		WelveNo2,
-		WelveNo3
+		Tia2Boot,
+		Tia3Boot,
+		Tia2,
+		Tia3
 	}
 }

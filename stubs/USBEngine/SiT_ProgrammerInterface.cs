@@ -194,7 +194,7 @@ namespace USBEngine
 			return device == null ? string.Empty : Value(device, "serial");
 		}
 
-		/// <summary>Type "2" is WelveNo2, type "4" WelveNo3; each has its Boot state in boot mode.</summary>
+		/// <summary>Type "2" is Tia2, type "4" Tia3; each has its Boot state in boot mode.</summary>
 		public static M_DeviceState GetDeviceState()
 		{
 			var device = ReadDevice();
@@ -205,9 +205,9 @@ namespace USBEngine
 			bool boot = InBoot(device);
 			if (Value(device, "info").StartsWith("2"))
 			{
-				return boot ? M_DeviceState.WelveNo2Boot : M_DeviceState.WelveNo2;
+				return boot ? M_DeviceState.Tia2Boot : M_DeviceState.Tia2;
 			}
-			return boot ? M_DeviceState.WelveNo3Boot : M_DeviceState.WelveNo3;
+			return boot ? M_DeviceState.Tia3Boot : M_DeviceState.Tia3;
 		}
 
 		/// <summary>
