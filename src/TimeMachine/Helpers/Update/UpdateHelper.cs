@@ -14,22 +14,22 @@ namespace TimeMachine.Helpers.Update
 {
 	public static class UpdateHelper
 	{
-		static Thread _UpdateThread;
+		static Thread _updateThread;
 		public static Thread UpdateThread
 		{
 			get
 			{
-				if (_UpdateThread == null)
+				if (_updateThread == null)
 				{
-					_UpdateThread = new Thread((s) =>
+					_updateThread = new Thread((s) =>
 					{
 					});
 				}
-				return _UpdateThread;
+				return _updateThread;
 			}
 			set
 			{
-				_UpdateThread = value;
+				_updateThread = value;
 				UpdateThread.TrySetApartmentState(ApartmentState.STA);
 			}
 		}
@@ -54,7 +54,7 @@ namespace TimeMachine.Helpers.Update
 				switch (model)
 				{
 					case "2":
-						file = PrepareUpdateFiles("CurrentFirmwareUpdateContainer");
+						file = PrepareUpdateFiles(Constants.CurrentFirmwareUpdateContainer);
 						curentMCUVersion = Convert.ToDouble(deviceInfo.Substring(2, 4));
 
 						if (curentMCUVersion < SiT_ProgrammerHelper.SupportedMCU_Version)
@@ -69,17 +69,17 @@ namespace TimeMachine.Helpers.Update
 							switch (file.FileVersion)
 							{
 								case FileVersion.V1:
-									FirmwareFile top = (FirmwareFile)file;
-									if (curentMCUVersion != top.VersionMCU || curentFPGAVersion != top.VersionFPGA || curentFPGAVersion == 255)
+									FirmwareFile firmwareFileV1 = (FirmwareFile)file;
+									if (curentMCUVersion != firmwareFileV1.VersionMCU || curentFPGAVersion != firmwareFileV1.VersionFPGA || curentFPGAVersion == 255)
 									{
 										callUpdate = true;
 									}
 									break;
 								case FileVersion.V2:
-									TMC_version_2 topOfTop = (TMC_version_2)file;
-									if (curentMCUVersion != topOfTop.VersionMCU || curentFPGAVersion != topOfTop.VersionFPGA || curentFPGAVersion == 255)
+									TMC_version_2 firmwareFileV2 = (TMC_version_2)file;
+									if (curentMCUVersion != firmwareFileV2.VersionMCU || curentFPGAVersion != firmwareFileV2.VersionFPGA || curentFPGAVersion == 255)
 									{
-										if (topOfTop.CriticalUpdate)
+										if (firmwareFileV2.CriticalUpdate)
 										{
 											critical = true;
 											callUpdate = false;
@@ -98,14 +98,14 @@ namespace TimeMachine.Helpers.Update
 						CommonHelper.ShowMessageFromThread("Current hardware is not supported by SW.", "Notification", CustMessageBoxButton.OK, CustMessageBoxImage.Warning);
 						break;
 					case "4":
-						file = PrepareUpdateFiles("CurrentFirmwareUpdateContainerTM");
-						TM_version_1 topLevel = (TM_version_1)file;
+						file = PrepareUpdateFiles(Constants.CurrentFirmwareUpdateContainerTM);
+						TM_version_1 tmFirmwareFile = (TM_version_1)file;
 						curentMCUVersion = Convert.ToDouble(deviceInfo.Substring(2, 4));
 
-						if (curentMCUVersion == topLevel.VersionMCU)
+						if (curentMCUVersion == tmFirmwareFile.VersionMCU)
 						{
 						}
-						else if (topLevel.CriticalUpdate)
+						else if (tmFirmwareFile.CriticalUpdate)
 						{
 							critical = true;
 							forcedCallUpdate = true;
@@ -181,9 +181,9 @@ namespace TimeMachine.Helpers.Update
 				{
 					Thread.Sleep(2000);
 				}
-				if (File.Exists(Constants.UpdateFilesFolder + "TimeMachine Update Info.xml"))
+				if (File.Exists(Constants.UpdateFilesFolder + Constants.UpdateInfoFileName))
 				{
-					File.Delete(Constants.UpdateFilesFolder + "TimeMachine Update Info.xml");
+					File.Delete(Constants.UpdateFilesFolder + Constants.UpdateInfoFileName);
 				}
 				if (InternetConnection.CheckConnection)
 				{
@@ -196,35 +196,35 @@ namespace TimeMachine.Helpers.Update
 							(Application.Current as App).MainViewModel.SetBusyTitleMethod("Downloading update information...");
 							(Application.Current as App).MainViewModel.SetBusyStatusMethod(string.Empty);
 						}
-						if (File.Exists(Constants.UpdateFilesFolder + "TimeMachine Update Info.xml"))
+						if (File.Exists(Constants.UpdateFilesFolder + Constants.UpdateInfoFileName))
 						{
-							File.Delete(Constants.UpdateFilesFolder + "TimeMachine Update Info.xml");
+							File.Delete(Constants.UpdateFilesFolder + Constants.UpdateInfoFileName);
 						}
 
-						fileDownloader.Download(RegistryHelper.UpdateURL + "TimeMachine Update Info.xml", Constants.UpdateFilesFolder);
-						if (File.Exists(Constants.UpdateFilesFolder + "ReleaseNotes.txt"))
+						fileDownloader.Download(RegistryHelper.UpdateURL + Constants.UpdateInfoFileName, Constants.UpdateFilesFolder);
+						if (File.Exists(Constants.UpdateFilesFolder + Constants.ReleaseNotesFileName))
 						{
-							File.Delete(Constants.UpdateFilesFolder + "ReleaseNotes.txt");
+							File.Delete(Constants.UpdateFilesFolder + Constants.ReleaseNotesFileName);
 						}
-						FileDownloader fd = new FileDownloader();
-						fd.Download(RegistryHelper.UpdateURL + "ReleaseNotes.txt", Constants.UpdateFilesFolder);
-						if (File.Exists(Constants.UpdateFilesFolder + "TimeMachine Update Info.xml"))
+						FileDownloader releaseNotesDownloader = new FileDownloader();
+						releaseNotesDownloader.Download(RegistryHelper.UpdateURL + Constants.ReleaseNotesFileName, Constants.UpdateFilesFolder);
+						if (File.Exists(Constants.UpdateFilesFolder + Constants.UpdateInfoFileName))
 						{
-							TimeMachineUpdateInfo upadateInfo = new TimeMachineUpdateInfo();
-							XmlSerializer serializer = new XmlSerializer(upadateInfo.GetType());
-							using (StreamReader reader = new StreamReader(Constants.UpdateFilesFolder + "TimeMachine Update Info.xml"))
+							TimeMachineUpdateInfo updateInfo = new TimeMachineUpdateInfo();
+							XmlSerializer serializer = new XmlSerializer(updateInfo.GetType());
+							using (StreamReader reader = new StreamReader(Constants.UpdateFilesFolder + Constants.UpdateInfoFileName))
 							{
-								upadateInfo = (TimeMachineUpdateInfo)serializer.Deserialize(reader);
+								updateInfo = (TimeMachineUpdateInfo)serializer.Deserialize(reader);
 							}
 							String text = string.Empty;
-							using (StreamReader streamReader = new StreamReader(Constants.UpdateFilesFolder + "ReleaseNotes.txt"))
+							using (StreamReader streamReader = new StreamReader(Constants.UpdateFilesFolder + Constants.ReleaseNotesFileName))
 							{
 								text = streamReader.ReadToEnd();
 							}
-							upadateInfo.CheckUpdate(ask, text);
+							updateInfo.CheckUpdate(ask, text);
 						}
 					}
-					catch (Exception ef)
+					catch (Exception)
 					{
 						try
 						{
