@@ -89,7 +89,7 @@ namespace TimeMachine
             {
                 return (ProgData.ChannelPartnumbers[channel].Substring(0, 7).Equals(fpPartnumber.Substring(0, 7)) ? ProgData.ChannelPartnumbers[channel] : string.Empty);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return string.Empty;
             }
@@ -100,7 +100,7 @@ namespace TimeMachine
             {
                 return (ProgData.ChannelPartnumbers[channel]);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return string.Empty;
             }
@@ -117,7 +117,7 @@ namespace TimeMachine
                 return (string)RegistryHelper.GetValue(ChannelCollectionViewModel.ChannelToString(channel).ShortName);
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return string.Empty;
             }
@@ -156,7 +156,7 @@ namespace TimeMachine
             {
                 return (ProgData.FPChannelPartnumbers[channel]);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return false;
             }

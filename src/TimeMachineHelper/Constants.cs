@@ -138,8 +138,7 @@ namespace TimeMachineHelper
         {
             get
             {
-                string pritedexPath = string.Empty;
-                pritedexPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Pritedex\\PriteDex Time Machine\\";
+                string pritedexPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Pritedex\\PriteDex Time Machine\\";
 
                 if (!Directory.Exists(pritedexPath))
                 {

@@ -83,9 +83,7 @@ namespace TimeMachine.Helpers
 					Mode = AutoDetectMode.Started;
 
 					autoDetectInfo = null;
-					{
-						DrawAutoDetect();
-					}
+					DrawAutoDetect();
 					break;
 				case AutoDetectMode.Attached:
 					(Application.Current as App).MainViewModel.ChannelList.AdaptToDevice();
@@ -117,7 +115,7 @@ namespace TimeMachine.Helpers
 							IsEnabled = true;
 							AutoDetectThread.Start();
 						}
-						catch (Exception e)
+						catch (Exception)
 						{
 						}
 						break;
@@ -149,9 +147,8 @@ namespace TimeMachine.Helpers
 						break;
 				}
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				var m = e.Message;
 			}
 		}
 		public static void RefreshAutoDetect()
@@ -339,8 +336,7 @@ namespace TimeMachine.Helpers
 			try
 			{
 				ModelParameters parameters = new ModelParameters();
-				String ReturnValue;
-				ReturnValue = ValidateAutoDetectionResult(partnumber, channel, ref parameters);
+				String ReturnValue = ValidateAutoDetectionResult(partnumber, channel, ref parameters);
 				(Application.Current as App).MainViewModel.ChannelList.Add(parameters, channel, socketBoardType);
 				return ReturnValue;
 			}

@@ -1119,8 +1119,6 @@ namespace TimeMachine.Helpers
             return VerifyDataPreparation(data);
         }
 
-        private static bool _operationResult = false;
-
         /// <summary>
         /// Returns true when the switch completes. Any exception returns false, for example when
         /// data is null or shorter than the record size plus one. If an exception is raised after

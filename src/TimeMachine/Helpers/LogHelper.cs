@@ -11,8 +11,7 @@ namespace TimeMachine.Helpers
     {
         public static void CreateDir(string ftpAddress, string username, string password, string dirname)
         {
-            FtpWebRequest reqFTP;
-            reqFTP = (FtpWebRequest)FtpWebRequest.Create(ftpAddress + "/" + dirname);
+            FtpWebRequest reqFTP = (FtpWebRequest)FtpWebRequest.Create(ftpAddress + "/" + dirname);
             reqFTP.Method = WebRequestMethods.Ftp.MakeDirectory;
             reqFTP.Credentials = new NetworkCredential(username, password);
             reqFTP.UsePassive = true;
@@ -34,8 +33,7 @@ namespace TimeMachine.Helpers
         public static void UploadFile(string ftpAddress, string username, string password, string fileName, string custFolder)
         {
             string filePath = Path.Combine(Constants.LogFilePath, fileName);
-            FtpWebRequest reqFTP;
-            reqFTP = (FtpWebRequest)FtpWebRequest.Create(ftpAddress + "/" + custFolder + "/" + Path.GetFileName(filePath));
+            FtpWebRequest reqFTP = (FtpWebRequest)FtpWebRequest.Create(ftpAddress + "/" + custFolder + "/" + Path.GetFileName(filePath));
             reqFTP.Method = WebRequestMethods.Ftp.UploadFile;
             reqFTP.Credentials = new NetworkCredential(username, password);
             reqFTP.UsePassive = true;
@@ -59,8 +57,7 @@ namespace TimeMachine.Helpers
         {
             try
             {
-                FtpWebRequest reqFTP;
-                reqFTP = (FtpWebRequest)FtpWebRequest.Create(ftpAddress + "/" + custFolder + "/" + filePathName);
+                FtpWebRequest reqFTP = (FtpWebRequest)FtpWebRequest.Create(ftpAddress + "/" + custFolder + "/" + filePathName);
                 reqFTP.Method = WebRequestMethods.Ftp.AppendFile;
                 reqFTP.Credentials = new NetworkCredential(username, password);
                 reqFTP.UsePassive = true;
@@ -88,8 +85,7 @@ namespace TimeMachine.Helpers
         {
             try
             {
-                FtpWebRequest reqFTP;
-                reqFTP = (FtpWebRequest)FtpWebRequest.Create(ftpAddress + "/" + custFolder + "/" + filePathName);
+                FtpWebRequest reqFTP = (FtpWebRequest)FtpWebRequest.Create(ftpAddress + "/" + custFolder + "/" + filePathName);
                 reqFTP.Method = WebRequestMethods.Ftp.AppendFile;
                 reqFTP.Credentials = new NetworkCredential(username, password);
                 reqFTP.UsePassive = true;

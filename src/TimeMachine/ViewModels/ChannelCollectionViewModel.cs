@@ -96,7 +96,7 @@ namespace TimeMachine.ViewModels
                             // A null model is skipped, but the finally block still raises the
                             // notification.
                             if (_params[1] != null)
-                                _internalChannelContainer.Add(new ChannelView((Boolean)_params[0]) { DataContext = (_params[1] as ChannelViewModel) });
+                                _internalChannelContainer.Add(new ChannelView((Boolean)_params[0]) { DataContext = _params[1] });
                         }
                         catch { }
                         finally
@@ -147,7 +147,7 @@ namespace TimeMachine.ViewModels
                     {
                         try
                         {
-                            _internalChannelContainer.Add(new ChannelView((Boolean)_params[0]) { DataContext = (_params[1] as ChannelViewModel) });
+                            _internalChannelContainer.Add(new ChannelView((Boolean)_params[0]) { DataContext = _params[1] });
                         }
                         catch { }
                         finally
@@ -282,15 +282,15 @@ namespace TimeMachine.ViewModels
         }
 
         /// <summary>
-        /// Enables or disables every view except the one bound to currentChannelMode, compared by
+        /// Enables or disables every view except the one bound to currentChannelModel, compared by
         /// reference. This is not marshalled to the dispatcher, so it must be called on the UI
         /// thread.
         /// </summary>
-        public void ChangeChannelsStateFromCollection(Boolean state, ChannelViewModel currentChannelMode)
+        public void ChangeChannelsStateFromCollection(Boolean state, ChannelViewModel currentChannelModel)
         {
             foreach (ChannelView channelView in _internalChannelContainer)
             {
-                if ((channelView.DataContext as ChannelViewModel) != currentChannelMode)
+                if ((channelView.DataContext as ChannelViewModel) != currentChannelModel)
                 {
                     channelView.IsEnabled = state;
                 }

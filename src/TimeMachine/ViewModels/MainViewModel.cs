@@ -152,8 +152,7 @@ namespace TimeMachine.ViewModels
                     // The layout is switched before auto-detect restarts, so detection resumes
                     // with the classic content already visible.
                     SoftwareModeChanged();
-                    bool IsAutoDetect = (Application.Current as App).MainViewModel.AutoDetect;
-                    if (IsAutoDetect)
+                    if (AutoDetect)
                     {
                         AutoDetectWorker.SetAutoDetectState(AutoDetectState.Start);
                     }
@@ -180,8 +179,7 @@ namespace TimeMachine.ViewModels
                     // when the user has auto-detect switched on.
                     SoftwareModeChanged();
 
-                    bool IsAutoDetect = (Application.Current as App).MainViewModel.AutoDetect;
-                    if (IsAutoDetect)
+                    if (AutoDetect)
                     {
                         AutoDetectWorker.SetAutoDetectState(AutoDetectState.Stop);
                     }
@@ -914,7 +912,7 @@ namespace TimeMachine.ViewModels
                 // Opens a new message in the default mail program through the shell's mailto
                 // handler. If no handler is registered, Start throws and the fallback message is
                 // shown.
-                System.Diagnostics.Process proc = System.Diagnostics.Process.Start("mailto:tm-support@vendor.example?subject=[Time Machine] Support Request");
+                System.Diagnostics.Process.Start("mailto:tm-support@vendor.example?subject=[Time Machine] Support Request");
             }
             catch
             {
@@ -1174,12 +1172,12 @@ namespace TimeMachine.ViewModels
 
         private void RegisterClick(object o)
         {
-            System.Diagnostics.Process proc = System.Diagnostics.Process.Start("https://www.vendor.example/time-machine-oscillator-programmer");
+            System.Diagnostics.Process.Start("https://www.vendor.example/time-machine-oscillator-programmer");
         }
 
         private void FpPartsRefillClick(object o)
         {
-            System.Diagnostics.Process proc = System.Diagnostics.Process.Start("https://www.vendor.example/sites/default/files/gated/field-programmable-oscillators-datasheet.pdf");
+            System.Diagnostics.Process.Start("https://www.vendor.example/sites/default/files/gated/field-programmable-oscillators-datasheet.pdf");
         }
 
 

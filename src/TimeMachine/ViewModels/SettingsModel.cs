@@ -230,7 +230,6 @@ namespace TimeMachine.ViewModels
             {
                 try
                 {
-                    string s = this.Content.LastError;
                     if (TimeMachine.Helpers.FrequencyHoleChecker.CheckFrequencyHole(this.content))
                     {
                         CustomControls.CustMessageBox.Show("This configuration needs to be serviced by PriteDex USA. " + Environment.NewLine + "Please request your samples through www.vendor.example or through our CRM system.", "Configuration not supported", CustomControls.CustMessageBoxImage.Error);

@@ -34,10 +34,7 @@ namespace TimeMachine.Views
 		/// </summary>
 		private void PartNumberTextBoxChanged(object sender, TextChangedEventArgs e)
 		{
-			var box = sender as TextBox;
-			var newPn = box.Text;
-
-			(this.DataContext as DataLogModeLogsViewModel).PartNumber = newPn;
+			(this.DataContext as DataLogModeLogsViewModel).PartNumber = (sender as TextBox).Text;
 		}
 	}
 

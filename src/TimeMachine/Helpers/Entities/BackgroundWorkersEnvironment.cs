@@ -25,7 +25,6 @@ namespace TimeMachine.Helpers.Entities
 			var worker = new BackgroundWorker() { WorkerSupportsCancellation = true };
 			BaseLog log = null;
 
-			_ = ((System.Windows.Application.Current as App).MainWindow as CustomControls.CustWindow).ContentCustom;
 			ChangeChannelsState(false, model);
 
 
@@ -102,7 +101,7 @@ namespace TimeMachine.Helpers.Entities
 
 							// The first byte of the programmer output is the result code, and 0x00
 							// means passed.
-							var result = (byte)((log as ProgramLogEntity).ProgramResult = resultUnderlyingData[0]);
+							(log as ProgramLogEntity).ProgramResult = resultUnderlyingData[0];
 							(log as ProgramLogEntity).BinaryOutput = resultUnderlyingData;
 
 							if ((log as ProgramLogEntity).ProgramResult == 0x00)
@@ -152,7 +151,7 @@ namespace TimeMachine.Helpers.Entities
 							if (startType == StartUpType.Single)
 								model.ChannelIsBusy = true;
 
-							var result = (byte)((log as VerifyLogEntity).VerifyResult = resultUnderlyingData[0]);
+							(log as VerifyLogEntity).VerifyResult = resultUnderlyingData[0];
 							(log as VerifyLogEntity).BinaryOutput = resultUnderlyingData;
 							if ((log as VerifyLogEntity).VerifyResult == 0)
 							{
@@ -196,10 +195,9 @@ namespace TimeMachine.Helpers.Entities
 			AutoDetectWorker.SetAutoDetectState(AutoDetectState.Resume);
 		}
 
-		private static void ChangeChannelsState(bool state, ChannelViewModel currentChannelMode)
+		private static void ChangeChannelsState(bool state, ChannelViewModel currentChannelModel)
 		{
-			var multipleList = (System.Windows.Application.Current as App).MainViewModel.ChannelList;
-			multipleList.ChangeChannelsStateFromCollection(state, currentChannelMode);
+			(System.Windows.Application.Current as App).MainViewModel.ChannelList.ChangeChannelsStateFromCollection(state, currentChannelModel);
 		}
 		
 		/// <summary>
@@ -232,7 +230,7 @@ namespace TimeMachine.Helpers.Entities
 				{
 					var counter = 0;
 					var log = (logContainer.ProgramLogEntity as ProgramLogEntity);
-					var programResult = (byte)(log.ProgramResult = programmerOutput[0]);
+					log.ProgramResult = programmerOutput[0];
 					log.BinaryOutput = programmerOutput;
 					if (log.ProgramResult == 0x00)
 					{

@@ -30,8 +30,6 @@ namespace TimeMachine.Helpers.Update
             set;
         }
 
-        static DownloadProgressHandler dt;
-
         #region Member Functions
 
         /// <summary>
