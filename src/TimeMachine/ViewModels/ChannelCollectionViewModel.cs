@@ -23,7 +23,7 @@ namespace TimeMachine.ViewModels
         #region Fields and Enums
 
         /// <summary>
-        /// Selects which UI-thread action AsyncInvoke performs on the container.
+        /// Selects which UI-thread action InvokeOnDispatcher performs on the container.
         /// </summary>
         enum Operation
 		{
@@ -81,7 +81,7 @@ namespace TimeMachine.ViewModels
         /// {channel, ModelParameters, socket board}, AddBasedOnChannel takes {bool, channel}, and
         /// Remove takes {channel, socket board}.
         /// </summary>
-        private void AsyncInvoke(Operation operation, object parameters)
+        private void InvokeOnDispatcher(Operation operation, object parameters)
         {
             var _params = parameters as object[];
 
@@ -239,32 +239,32 @@ namespace TimeMachine.ViewModels
 
         public void Add(ChannelViewModel model)
         {
-            AsyncInvoke(Operation.Add, new object[] { false, model });
+            InvokeOnDispatcher(Operation.Add, new object[] { false, model });
         }
 
         public void Add(ModelParameters parameters, M_SiT_ProgrammerChannels channel, M_socket_board_type_t socketBoardType)
         {
-            AsyncInvoke(Operation.AddChannelModel, new object[] { channel, parameters, socketBoardType });
+            InvokeOnDispatcher(Operation.AddChannelModel, new object[] { channel, parameters, socketBoardType });
         }
 
         public void Add(bool isNotificationChannel, ChannelViewModel model)
         {
-            AsyncInvoke(Operation.Add, new object[] { isNotificationChannel, model });
+            InvokeOnDispatcher(Operation.Add, new object[] { isNotificationChannel, model });
         }
 
         public void Add(bool isNotificationChannel, M_SiT_ProgrammerChannels channel)
         {
-            AsyncInvoke(Operation.AddBasedOnChannel, new object[] { isNotificationChannel, channel });
+            InvokeOnDispatcher(Operation.AddBasedOnChannel, new object[] { isNotificationChannel, channel });
         }
 
         public void Remove(M_SiT_ProgrammerChannels channel, M_socket_board_type_t socketBoardType)
         {
-            AsyncInvoke(Operation.Remove, new object[] { channel, socketBoardType });
+            InvokeOnDispatcher(Operation.Remove, new object[] { channel, socketBoardType });
         }
 
         public void Clear()
         {
-            AsyncInvoke(Operation.Clear, new object[0]);
+            InvokeOnDispatcher(Operation.Clear, new object[0]);
         }
 
         public ChannelView GetViewByChannel(M_SiT_ProgrammerChannels channel, M_socket_board_type_t socketBoardType)
@@ -278,7 +278,7 @@ namespace TimeMachine.ViewModels
 
         public void CloseSettingsWindows()
         {
-            AsyncInvoke(Operation.CloseSettings, new object[0]);
+            InvokeOnDispatcher(Operation.CloseSettings, new object[0]);
         }
 
         /// <summary>

@@ -789,10 +789,10 @@ namespace TimeMachine.ViewModels
            if (File.Exists(filePath))
            {
                ExcelFileApi.FilePath = filePath;
-               string size = CalculateHash();
+               string hash = CalculateHash();
                ExcelFileApi.OpenOrCreateFileWithPassword(ExcelFilePassword);
-               string cellAddress = ExcelFileApi.GetCellValue("Statistics", 2, 8);
-               if (!string.IsNullOrEmpty(cellAddress) && size == cellAddress)
+               string storedHash = ExcelFileApi.GetCellValue("Statistics", 2, 8);
+               if (!string.IsNullOrEmpty(storedHash) && hash == storedHash)
                {
                    ExcelFileApi.SaveWithPasswordAndClose(ExcelFilePassword);
                   return true;

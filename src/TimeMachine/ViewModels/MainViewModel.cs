@@ -938,8 +938,8 @@ namespace TimeMachine.ViewModels
 
         private void SupportedDevicesClick(object o)
         {
-            SupportedDevices sd = new SupportedDevices();
-            CustWindow window = new CustWindow(new Header() { Title = "List of supported devices", HeaderImageSrc = Constants.Logo },new Footer(), sd)
+            SupportedDevices view = new SupportedDevices();
+            CustWindow window = new CustWindow(new Header() { Title = "List of supported devices", HeaderImageSrc = Constants.Logo },new Footer(), view)
             {
                 SizeToContent = SizeToContent.WidthAndHeight,
                 WindowStartupLocation = WindowStartupLocation.Manual,
@@ -1230,12 +1230,12 @@ namespace TimeMachine.ViewModels
         private void SettingsClick(object o)
         {
 
-            SettingsView sView = new SettingsView();
+            SettingsView view = new SettingsView();
 
-            SettingsViewModel svViewModel = new SettingsViewModel();
-            sView.SetBinding(SettingsView.OKProperty, new Binding { Source = svViewModel, Path = new PropertyPath("OK"), Mode = BindingMode.TwoWay });
-            sView.DataContext = svViewModel;
-            CustWindow window = new CustWindow(new Header() { Title = "Settings", HeaderImageSrc = Constants.Logo }, new Footer(), sView) { SizeToContent = SizeToContent.WidthAndHeight, WindowStartupLocation = WindowStartupLocation.Manual, Top = (Application.Current as App).MainWindow.Top + 15, Left = (Application.Current as App).MainWindow.Left + 60 };
+            SettingsViewModel viewModel = new SettingsViewModel();
+            view.SetBinding(SettingsView.OKProperty, new Binding { Source = viewModel, Path = new PropertyPath("OK"), Mode = BindingMode.TwoWay });
+            view.DataContext = viewModel;
+            CustWindow window = new CustWindow(new Header() { Title = "Settings", HeaderImageSrc = Constants.Logo }, new Footer(), view) { SizeToContent = SizeToContent.WidthAndHeight, WindowStartupLocation = WindowStartupLocation.Manual, Top = (Application.Current as App).MainWindow.Top + 15, Left = (Application.Current as App).MainWindow.Left + 60 };
             window.ShowDialog();
 
 

@@ -34,24 +34,24 @@ namespace TimeMachine.ViewModels
 
         public PartNumberHistoryViewModel()
         {
-            getDataFromXml();
+            getDataFromRegistry();
         }
         public void Add(string partNumber)
         {
-            appendToXml(partNumber);
+            appendToRegistry(partNumber);
         }
-	    void getDataFromXml()
+	    void getDataFromRegistry()
 		{
             TagPartNumbers.Clear();
-            List<string> tagptList = new List<string>();
+            List<string> partNumbers = new List<string>();
             try
             {
-                tagptList = RegistryHelper.GetValue(Constants.PartNumberHistory).ToString().Split('|').ToList();
+                partNumbers = RegistryHelper.GetValue(Constants.PartNumberHistory).ToString().Split('|').ToList();
             }
 			catch
 			{
 			}
-            foreach (string s in tagptList)
+            foreach (string s in partNumbers)
             {
                 if (!string.IsNullOrEmpty(s))
                 {
@@ -60,21 +60,21 @@ namespace TimeMachine.ViewModels
             }
             NotifyPropertyChanged("TagPartNumbers");
         }
-        void appendToXml(string partnumber)
+        void appendToRegistry(string partnumber)
         {
-            getDataFromXml();
+            getDataFromRegistry();
             if (!TagPartNumbers.Contains(partnumber))
             {
                 TagPartNumbers.Add(partnumber);
             }
-            string tagPartNumberstmp = string.Empty;
-            foreach (string ptnum in TagPartNumbers)
+            string joinedPartNumbers = string.Empty;
+            foreach (string partNumber in TagPartNumbers)
             {
-                tagPartNumberstmp = string.Concat(tagPartNumberstmp, ptnum, "|");
+                joinedPartNumbers = string.Concat(joinedPartNumbers, partNumber, "|");
             }
             try
             {
-                RegistryHelper.SetValue(Constants.PartNumberHistory, tagPartNumberstmp);
+                RegistryHelper.SetValue(Constants.PartNumberHistory, joinedPartNumbers);
             }
             catch
             {

@@ -36,7 +36,7 @@ namespace TimeMachine.ViewModels
         private ICommand _cancelCommand;
         private ICommand _refreshCommand;
         private string _parsingErrors;
-        private bool isSettingsViewIsBusy;
+        private bool settingsViewIsBusy;
         private string settingsViewBusyContent;
         private BackgroundWorker generateContentWorker;
         private bool _isEnabled;
@@ -121,8 +121,8 @@ namespace TimeMachine.ViewModels
 
         public bool SettingsViewIsBusy
         {
-            get { return isSettingsViewIsBusy; }
-            set { isSettingsViewIsBusy = value; NotifyPropertyChanged("SettingsViewIsBusy"); }
+            get { return settingsViewIsBusy; }
+            set { settingsViewIsBusy = value; NotifyPropertyChanged("SettingsViewIsBusy"); }
         }
 
         public string SettingsViewBusyContent
@@ -282,7 +282,7 @@ namespace TimeMachine.ViewModels
         {
             try
             {
-                bool isRange = true;
+                bool isOneDriveStrength = true;
 
                 this._resources.Clear();
                 content = CommonHelper.CreateContent(inputValue, type);
@@ -290,25 +290,25 @@ namespace TimeMachine.ViewModels
                 // The family is the first 7 characters; "ABCDEFG123" gives "ABCDEFG". Shorter
                 // input is used whole.
                 _selectedFamily = inputValue.Length > 7 ? inputValue.Substring(0, 7) : inputValue;
-                // More than one drive strength means a list of choices, so isRange is passed as
-                // false.
+                // More than one drive strength means a list of choices, so isOneDriveStrength is
+                // passed as false.
                 if (content.DriveStrengthCount > 1)
                 {
-                    isRange = false;
+                    isOneDriveStrength = false;
                 }
                 else
                 {
-                    isRange = true;
+                    isOneDriveStrength = true;
                 }
                 // A non-empty fixed-frequency list makes FillResources build with the
                 // fixed-frequency flag set to true.
                 if (this.Content.FixedFrequency != null && this.Content.FixedFrequency.Count > 0)
                 {
-                    ResourceHelper.FillResources(SelectedFamily, ref _resources, channel, isRange, true);
+                    ResourceHelper.FillResources(SelectedFamily, ref _resources, channel, isOneDriveStrength, true);
                 }
                 else
                 {
-                    ResourceHelper.FillResources(SelectedFamily, ref _resources, channel, isRange, false);
+                    ResourceHelper.FillResources(SelectedFamily, ref _resources, channel, isOneDriveStrength, false);
                 }
                 NotifyPropertyChanged("Content");
                 NotifyPropertyChanged("SelectedFamily");

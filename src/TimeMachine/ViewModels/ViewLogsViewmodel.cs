@@ -24,7 +24,7 @@ namespace TimeMachine.ViewModels
 
         private ObservableCollection<LogType> _logTypes;
         private LogType _selectedLogType;
-        private string _selectedtrackingID;
+        private string _selectedTrackingID;
         private string _partNumber;
         private string _selectedDateTimeFrom;
         private string _selectedDateTimeTo;
@@ -110,15 +110,15 @@ namespace TimeMachine.ViewModels
         {
             get
             {
-                if (string.IsNullOrEmpty(_selectedtrackingID))
+                if (string.IsNullOrEmpty(_selectedTrackingID))
                 {
-                    _selectedtrackingID = TrackingIDList.First();
+                    _selectedTrackingID = TrackingIDList.First();
                 }
-                return _selectedtrackingID;
+                return _selectedTrackingID;
             }
             set
             {
-                _selectedtrackingID = value;
+                _selectedTrackingID = value;
                 Filter();
                 NotifyPropertyChanged("SelectedTrackingID");
             }
