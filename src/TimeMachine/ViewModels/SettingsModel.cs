@@ -50,10 +50,6 @@ namespace TimeMachine.ViewModels
         {
             get
             {
-                if (content == null)
-                {
-                    content = new Object() as IBehaviour;
-                }
                 return content;
             }
             set

@@ -226,14 +226,7 @@ namespace TimeMachine.ViewModels
                 foreach (BaseLog l in LogsAccordingToSelectedType)
                 {
                     isFounded = false;
-                    if (l.LogType == Helpers.LogType.Program)
-                    {
-                        converedData = CommonHelper.ConvertErrorCode(l.Result, false);
-                    }
-                    else
-                    {
-                        converedData = CommonHelper.ConvertErrorCode(l.Result, false);
-                    }
+                    converedData = CommonHelper.ConvertErrorCode(l.Result, false);
 
                     foreach (string s in _operationResultList)
                     {
