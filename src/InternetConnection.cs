@@ -13,8 +13,7 @@ public class InternetConnection
 		get
 		{
 			int desc;
-			bool result = InternetGetConnectedState(out desc, 0);
-			return result;
+			return InternetGetConnectedState(out desc, 0);
 		}
 	}
 }

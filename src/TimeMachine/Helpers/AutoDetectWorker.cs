@@ -322,14 +322,7 @@ namespace TimeMachine.Helpers
 		}
 		private static string CreateChannel(M_SiT_ProgrammerChannels channel, string partnumber, M_socket_board_type_t socketBoardType)
 		{
-			try
-			{
-				throw new Exception();
-			}
-			catch (Exception)
-			{
-				return AddChannel(channel, partnumber, socketBoardType);
-			}
+			return AddChannel(channel, partnumber, socketBoardType);
 		}
 		private static string AddChannel(M_SiT_ProgrammerChannels channel, string partnumber, M_socket_board_type_t socketBoardType)
 		{
