@@ -5,10 +5,9 @@ namespace TimeMachine.Helpers
     class SslProtocolsExtensions
     {
         /// <summary>
-        /// SslProtocols constants built from raw flag values; they can be combined with other
-        /// flags.
+        /// The TLS 1.2 and 1.1 flags; they can be combined with other flags.
         /// </summary>
-        public const SslProtocols Tls12 = (SslProtocols)0xc00;
-        public const SslProtocols Tls11 = (SslProtocols)0x300;
+        public const SslProtocols Tls12 = SslProtocols.Tls12;
+        public const SslProtocols Tls11 = SslProtocols.Tls11;
     }
 }
